@@ -1,0 +1,44 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+using Manina.Windows.Forms;
+using Manina.Windows.Forms.ImageListViewRenderers;
+
+using RalroVo;
+
+using RalroVo.Extensions;
+using Plasmoid.Extensions;
+
+namespace FentaVex.ImageListview.Renderers
+{
+    /// <summary>
+    /// This renderer keeps the TilesRenderer layout and only replaces the group header.
+    /// </summary>
+    class DFTilesImageListRenderer : TilesRenderer
+    {    
+
+        public override void DrawGroupHeader(Graphics g, ImageListView.ImageListViewGroup group, string name, Rectangle bounds)
+        {
+            bounds.Inflate(0, -4);
+            // Round-tripping through ToArgb keeps the value alpha-less, so the gradient's top
+            // colour is fully transparent and only the black end shows. The header text is drawn
+            // in black.
+            Brush groupBackground = new LinearGradientBrush(bounds, Color.FromArgb(Color.FromArgb(11555328).ToArgb()), Color.Black, LinearGradientMode.Vertical);
+            g.FillRectangle(groupBackground, bounds);
+            groupBackground.Dispose();
+            if (bounds.Width > 4)
+            {
+                using (StringFormat format = new StringFormat())
+                {
+                    format.FormatFlags = StringFormatFlags.NoWrap;
+                    format.Alignment = StringAlignment.Near;
+                    format.LineAlignment = StringAlignment.Center;
+                    format.Trimming = StringTrimming.EllipsisCharacter;
+                    using (SolidBrush brush = new SolidBrush(Color.Black))
+                        g.DrawString("Duplicates Group " + name, ImageListView.GroupHeaderFont == null ? ImageListView.Font : ImageListView.GroupHeaderFont, brush, bounds, format);
+                }
+            }
+        }
+    }
+}
