@@ -16,11 +16,7 @@ using System.Security.Cryptography;
 
 using FentaVex.Progress;
 using NLog;
-using RalroVo.Diagnostics;
-using RalroVo.Models;
 using Manina.Windows.Forms;
-using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using MetadataExtractor;
 using MetadataExtractor.Formats.Exif;
 using RalroVo.Filter;
@@ -29,11 +25,7 @@ using RalroVo.Statistics;
 using Microsoft.VisualBasic.FileIO;
 
 using System.Security;
-using Microsoft.WindowsAPICodePack.ApplicationServices;
-using Microsoft.WindowsAPICodePack.Taskbar;
 using System.Data.SQLite;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using RalroVo.Core;
 
 
 namespace RalroVo

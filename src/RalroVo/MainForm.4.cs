@@ -13,13 +13,10 @@ using System.Text.RegularExpressions;
 using FentaVex.ImageLibrary;
 using FentaVex;
 using FentaVex.Extensions;
-using FentaVex.FileManagement;
 using FentaVex.Progress;
-using Microsoft.WindowsAPICodePack.Shell;
 using PSTaskDialog;
 using FentaVex.Database;
 using NLog;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using Microsoft.Win32;
 
 

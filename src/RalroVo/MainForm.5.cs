@@ -7,7 +7,6 @@ using System.Diagnostics;
 
 using Manina.Windows.Forms;
 using System.IO;
-using Microsoft.WindowsAPICodePack.Shell;
 using NLog;
 using PSTaskDialog;
 using SortOrder = Manina.Windows.Forms.SortOrder;

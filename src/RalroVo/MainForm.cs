@@ -13,8 +13,6 @@ using FentaVex.ImageLibrary;
 using Manina.Windows.Forms;
 using Microsoft.VisualBasic.FileIO;
 using System.Diagnostics.Contracts;
-using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using PSTaskDialog;
 using ImageListView = Manina.Windows.Forms.ImageListView;
 using ImageListViewItem = Manina.Windows.Forms.ImageListViewItem;
@@ -27,7 +25,6 @@ using FentaVex.Progress;
 using System.Management;
 using FentaVex;
 using FentaVex.ImageListview.Renderers;
-using FentaVex.Photo;
 using ProgressBar = System.Windows.Forms.ProgressBar;
 using RalroVo.Statistics;
 

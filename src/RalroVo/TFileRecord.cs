@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Collections.Generic;
 
 using FentaVex.Database;
-using FentaVex.Win32;
 
 using Newtonsoft.Json;
 

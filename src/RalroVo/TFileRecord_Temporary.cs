@@ -1,8 +1,6 @@
 using RalroVo.Properties;
 using Manina.Windows.Forms;
-using Microsoft.WindowsAPICodePack.Shell;
 
-using RalroVo.ImageProcessor;
 
 namespace RalroVo
 {

@@ -25,6 +25,29 @@ namespace FentaVex.ImageLibrary
         {
             this.Filename = filename;
             mDbConnection = SetupThumbDb(filename,deleteIfExists);
+            // Added in this order, so that GetImageHashData's ordinals match.
+            AddColumn("imgwidth", "integer");
+            AddColumn("imgheight", "integer");
+            AddColumn("exiforientation", "integer");
+            AddColumn("rotatedhash", "integer");
+            SetupSysTable();
+        }
+
+        const int DBVersion = 1;
+
+        /// <summary>
+        /// Creates the sys(key, value) table that GetDBVersion reads, with its "version" row.
+        /// </summary>
+        void SetupSysTable()
+        {
+            using (SQLiteCommand command = new SQLiteCommand(mDbConnection))
+            {
+                command.CommandText = "CREATE TABLE IF NOT EXISTS sys (key varchar PRIMARY KEY NOT NULL, value integer)";
+                command.ExecuteNonQuery();
+                command.CommandText = "INSERT OR IGNORE INTO sys (key, value) VALUES ('version', @version)";
+                command.Parameters.Add("@version", System.Data.DbType.Int32).Value = DBVersion;
+                command.ExecuteNonQuery();
+            }
         }
 
         /// <summary>
@@ -55,9 +78,8 @@ namespace FentaVex.ImageLibrary
         }
 
         /// <summary>
-        /// A new file gets only the five base columns. The imgwidth, imgheight and rotatedhash
-        /// columns that InsertHashes writes are not created here; AddColumn adds columns to Data.
-        /// An existing file is opened as it is, with no schema check.
+        /// A new file gets only the five base columns; the constructor adds the imgwidth,
+        /// imgheight, exif orientation and rotatedhash columns through AddColumn.
         /// </summary>
         public SQLiteConnection SetupThumbDb(string filename, bool deleteIfExists)
         {

@@ -22,6 +22,10 @@ namespace FentaVex.ImageLibrary
         public bool IsDead = false;
         public string TableName;
 
+        public DFThumbnailDB(string filename) : this(filename, false)
+        {
+        }
+
         public DFThumbnailDB(string filename, bool deleteIfExists)
         {
             this.IsDead = false;
@@ -41,8 +45,16 @@ namespace FentaVex.ImageLibrary
             TableName = "deletedthumbnails";
         }
 
+        /// <summary>
+        /// Closes the connection this object opened itself; one handed in belongs to the caller.
+        /// </summary>
         protected void Dispose(bool itIsSafeToAlsoFreeManagedObjects)
         {
+            if (itIsSafeToAlsoFreeManagedObjects && Filename != null && mDbConnection != null)
+            {
+                mDbConnection.Close();
+                mDbConnection.Dispose();
+            }
         }
 
         /// <summary>

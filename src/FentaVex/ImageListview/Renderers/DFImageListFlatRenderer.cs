@@ -10,7 +10,6 @@ using Manina.Windows.Forms.ImageListViewRenderers;
 
 using RalroVo;
 
-using RalroVo.Extensions;
 using Plasmoid.Extensions;
 
 namespace FentaVex.ImageListview.Renderers

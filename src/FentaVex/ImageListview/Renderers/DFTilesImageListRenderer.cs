@@ -7,7 +7,6 @@ using Manina.Windows.Forms.ImageListViewRenderers;
 
 using RalroVo;
 
-using RalroVo.Extensions;
 using Plasmoid.Extensions;
 
 namespace FentaVex.ImageListview.Renderers
