@@ -562,7 +562,7 @@ namespace RalroVo
                 // Records that are not picked keep their current check state from the list view.
                 // This requires every record to have an "imagelistviewitem" entry holding an
                 // ImageListViewItem.
-                if (!keep && this.AutoMarkOtherActionOption == AutoMarkOtherActionOptionEnum.Keep)
+                if (!keep && this.AutoMarkOtherActionOption == AutoMarkOtherActionOptionEnum.Ignore)
                 {
                     // look at the checkbox state of this item to determine whether to check or uncheck it.
                     var imlvItem = (Manina.Windows.Forms.ImageListViewItem)(tFileRecord.LinkedObjectDict["imagelistviewitem"]);

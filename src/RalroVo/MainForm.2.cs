@@ -42,11 +42,9 @@ namespace RalroVo
                 var fNode = x as RalroVo.Statistics.StatTreeNode;
                 var sNode = y as RalroVo.Statistics.StatTreeNode;
 
-                // Nodes with more duplicates sort first, and ties fall back to text order. The
-                // subtraction is safe only while both totals are non-negative and small enough not
-                // to overflow.
-                if (fNode.TotalDupes != sNode.TotalDupes)
-                    return sNode.TotalDupes - fNode.TotalDupes;
+                // Nodes with more duplicates sort first, and ties fall back to text order.
+                if (fNode.ImageCount != sNode.ImageCount)
+                    return sNode.ImageCount.CompareTo(fNode.ImageCount);
 
                 return fNode.Text.CompareTo(sNode.Text);
             }

@@ -8,7 +8,7 @@ namespace RalroVo
         /// <summary>
         /// Identifies which finished operation raised the event.
         /// </summary>
-        Search,     // after completed searching
+        Scan,       // after completed searching
         Filter,     // after completed filtering
         Sort,       // after completed sorting
         OpenDB      // after opening an ddb

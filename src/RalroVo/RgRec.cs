@@ -186,9 +186,15 @@ namespace RalroVo
 
             foreach (byte b in x6)
                 SglhB += Convert.ToChar(b);
-            // Runs at construction, so a trueResStr that fails to decrypt or is not an integer
-            // makes the constructor throw.
-            trueRes = Convert.ToInt32(DecryptStr(trueResStr));          
+            // Runs at construction; a trueResStr that fails to decrypt leaves trueRes at its
+            // declared value.
+            try
+            {
+                trueRes = Convert.ToInt32(DecryptStr(trueResStr));
+            }
+            catch (CryptographicException)
+            {
+            }
         }
 
         /// <summary>

@@ -87,9 +87,11 @@ namespace RalroVo
                             isAccepted = false;
 
                         if (shouldBeAddedDelObj != null && isAccepted != false)
+                        {
                             if (!shouldBeAddedDelObj(fn, fi))
                                 isAccepted = false;
-                        else if(isAccepted && !extensions.Contains(Path.GetExtension(fn).ToLower()))
+                        }
+                        else if (isAccepted && !extensions.Contains("*.*") && !extensions.Contains(Path.GetExtension(fn).ToLower()))
                             isAccepted = false;
 
 
@@ -186,10 +188,12 @@ namespace RalroVo
                             isAccepted = false;
 
                         if (shouldBeAddedDelObj != null && isAccepted != false)
+                        {
                             if (!shouldBeAddedDelObj(fn, fi))
                                 isAccepted = false;
-                            else if (isAccepted && !extensions.Contains(Path.GetExtension(fn).ToLower()))
-                                isAccepted = false;
+                        }
+                        else if (isAccepted && !extensions.Contains("*.*") && !extensions.Contains(Path.GetExtension(fn).ToLower()))
+                            isAccepted = false;
 
 
                         if (isAccepted)
@@ -286,9 +290,11 @@ namespace RalroVo
                             isAccepted = false;
 
                         if (shouldBeAddedDelObj != null && isAccepted != false)
+                        {
                             if (!shouldBeAddedDelObj(fn, fi))
                                 isAccepted = false;
-                        else if (isAccepted && !extensions.Contains(Path.GetExtension(fn).ToLower()))
+                        }
+                        else if (isAccepted && !extensions.Contains("*.*") && !extensions.Contains(Path.GetExtension(fn).ToLower()))
                             isAccepted = false;
 
 

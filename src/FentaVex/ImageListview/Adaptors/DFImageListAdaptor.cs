@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Manina.Windows.Forms;
-using Manina.Windows.Forms.Utility;
+using static Manina.Windows.Forms.Utility;
 using FreeImageAPI;
 using RalroVo;
 using FentaVex.ImageLibrary;
@@ -51,7 +51,7 @@ namespace FentaVex.ImageListview.Adaptors
         /// The semaphore is shared with the caller, so its count limits big-file reads across every
         /// user of it, not only this adaptor.
         /// </summary>
-        public DFImageListAdaptor(ImageListView owner, DFThumbnailDB db, DFThumbnailDB deletedDb, Semaphore sem, bool isautoexif) : base()
+        public DFImageListAdaptor(ImageListView owner, DFThumbnailDB db, DFThumbnailDB deletedDb, Semaphore sem, bool isautoexif = false) : base()
         {
             disposed = false;
             mImageListView = owner;

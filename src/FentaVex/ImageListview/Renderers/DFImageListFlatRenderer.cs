@@ -7,6 +7,7 @@ using System.IO;
 
 using Manina.Windows.Forms;
 using Manina.Windows.Forms.ImageListViewRenderers;
+using View = Manina.Windows.Forms.View;
 
 using RalroVo;
 

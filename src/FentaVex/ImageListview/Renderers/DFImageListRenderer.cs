@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Manina.Windows.Forms;
 using Manina.Windows.Forms.ImageListViewRenderers;
+using View = Manina.Windows.Forms.View;
 
 using RalroVo;
 
