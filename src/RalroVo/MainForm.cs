@@ -56,7 +56,6 @@ namespace RalroVo {
         public bool isMenuClicked;
         public bool isMenuDropDownClosed;
         public DFImageListFlatRenderer imgLvRenderer;
-        private IContainer components;
         private ToolStrip toolStrip1;
         private ToolStripButton SearchButton2;
         private TablessControl MainTabControl;

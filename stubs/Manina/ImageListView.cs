@@ -31,6 +31,7 @@ namespace Manina.Windows.Forms
 
         public ImageListViewItemAdaptor Adaptor { get; private set; }
 
+        public BorderStyle BorderStyle { get; set; }
         public bool AllowDuplicateFileNames { get; set; }
         public string CacheLimit { get; set; }
         public ContentAlignment CheckBoxAlignment { get; set; }
@@ -342,6 +343,7 @@ namespace Manina.Windows.Forms
             g.ResetClip();
             if (view == View.Details) DrawColumnHeaders(g);
             if (view == View.Gallery || view == View.Pane) DrawPreview(g);
+            if (BorderStyle != BorderStyle.None) ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
         }
 
         private void DrawColumnHeaders(Graphics g)

@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RalroVo.Tests
+{
+    public class MainFormTests
+    {
+        /// <summary>
+        /// Creates the main window with a fresh data folder and lets Load and Shown run, closing
+        /// every modal dialog that the start shows.
+        /// </summary>
+        public static MainForm Start(Func<Form, bool> onDialog = null)
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", TestImages.NewFolder());
+            MainForm form = new MainForm();
+            bool shown = false;
+            form.Shown += (s, e) => shown = true;
+            Timer closer = new Timer { Interval = 50 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList())
+                {
+                    if (onDialog == null || !onDialog(dialog))
+                        dialog.DialogResult = DialogResult.OK;
+                }
+            };
+            closer.Start();
+            form.Show();
+            Pump(() => shown);
+            closer.Stop();
+            return form;
+        }
+
+        public static void Pump(Func<bool> until, int seconds = 60)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!until())
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+                if (sw.Elapsed.TotalSeconds > seconds)
+                    throw new TimeoutException();
+            }
+        }
+
+        public static T Get<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void ProgramStartsInTheTrialStateOnTheFrontPage()
+        {
+            bool trialShown = false;
+            MainForm form = Start(d => { trialShown |= d is TrialForm; return false; });
+            try
+            {
+                Assert.True(trialShown);
+                Assert.StartsWith("RalroVo", form.Text);
+                Assert.True(Get<ToolStripMenuItem>(form, "registerToolStripMenuItem").Available);
+                Assert.True(Get<ToolStripButton>(form, "BuyButton").Visible);
+                Assert.Same(Get<TabPage>(form, "frontPage"), Get<TabControl>(form, "MainTabControl").SelectedTab);
+                Assert.True(Get<Label>(form, "PerformSearchLabel").Visible);
+            }
+            finally
+            {
+                form.Close();
+                form.Dispose();
+            }
+        }
+    }
+}
