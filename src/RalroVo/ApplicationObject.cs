@@ -426,7 +426,7 @@ namespace RalroVo
                 foreach (TFileRecord rec in members)
                     result.AddFileRecord(g, rec);
             }
-            SortGroups(result);
+            SortGroups(result, true);
             result.RenumberIds();
             duplicateGroups = result;
             UpdateRecycleBinStatus();
@@ -527,15 +527,16 @@ namespace RalroVo
                 foreach (TFileRecord rec in fp.IsFilterGroupMode ? members : kept)
                     result.AddFileRecordNoCheck(ng, rec);
             }
-            SortGroups(result);
+            SortGroups(result, false);
             return result;
         }
 
         /// <summary>
-        /// Orders the groups and, in each, the images by sortParameter, then numbers the visible
-        /// groups.
+        /// Orders the groups and, with isSortMembers, the images in each by sortParameter, then
+        /// numbers the visible groups. The filtered list keeps the images in the order of
+        /// duplicateGroups, which a column click sorts.
         /// </summary>
-        private void SortGroups(TDuplicateGroups groups)
+        private void SortGroups(TDuplicateGroups groups, bool isSortMembers)
         {
             Func<TDuplicateGroup, string> folderOf = g => g.Members.Count == 0 ? "" : Path.GetDirectoryName(g.Members[0].name);
             switch (sortParameter.SortBy)
@@ -544,7 +545,7 @@ namespace RalroVo
                 case SortParameter.SortByEnum.DuplicateCount: groups.groupList = groups.groupList.OrderByDescending(g => g.Members.Count).ToList(); break;
                 case SortParameter.SortByEnum.Folder: groups.groupList = groups.groupList.OrderBy(g => folderOf(g), StringComparer.OrdinalIgnoreCase).ToList(); break;
             }
-            foreach (TDuplicateGroup g in groups.groupList)
+            foreach (TDuplicateGroup g in isSortMembers ? groups.groupList : new List<TDuplicateGroup>())
             {
                 switch (sortParameter.ImageSortBy)
                 {
@@ -593,7 +594,8 @@ namespace RalroVo
             StartProgress(new ProgressPartition("Sorting", 0, true), new ProgressPartition("Sorting {0}/{1}", 100, false));
             RunTask(OnFinishEventEnum.Sort, () =>
             {
-                SortGroups(duplicateGroupsFiltered);
+                SortGroups(duplicateGroups, true);
+                SortGroups(duplicateGroupsFiltered, true);
                 ReportGroups(duplicateGroupsFiltered);
             });
         }
@@ -616,6 +618,7 @@ namespace RalroVo
                     foreach (TFileRecord rec in members)
                         result.AddFileRecord(g, rec);
                 }
+                SortGroups(result, true);
                 duplicateGroups = result;
                 UpdateRecycleBinStatus();
                 duplicateGroupsFiltered = Filter(duplicateGroups, filterParameter);

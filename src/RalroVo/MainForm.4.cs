@@ -721,7 +721,7 @@ namespace RalroVo
 
 
         /// <summary>
-        /// Tags 10, 11 and 12 choose the Details, Gallery and Thumbnails views. The focused item is
+        /// Tags 10, 11 and 12 choose the Thumbnails, Gallery and Details views. The focused item is
         /// remembered so it can be scrolled back into view after the layout changes.
         /// </summary>
         private void ViewMenuItemClick(object sender, EventArgs e)
@@ -734,13 +734,13 @@ namespace RalroVo
             switch (Convert.ToInt32(item.Tag))
             {
                 case 10:
-                    imageListView.View = Manina.Windows.Forms.View.Details;
+                    imageListView.View = Manina.Windows.Forms.View.Thumbnails;
                     break;
                 case 11:
                     imageListView.View = Manina.Windows.Forms.View.Gallery;
                     break;
                 case 12:
-                    imageListView.View = Manina.Windows.Forms.View.Thumbnails;
+                    imageListView.View = Manina.Windows.Forms.View.Details;
                     break;
             }
             imageListView.UpdateLayoutManager();

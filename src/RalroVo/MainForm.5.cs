@@ -198,13 +198,13 @@ namespace RalroVo
         }
 
         /// <summary>
-        /// Only the members inside each filtered group are reordered; the order of the groups stays
-        /// as it is. An unrecognised column text leaves every group unchanged.
+        /// Only the members inside each group are reordered; the order of the groups stays as it is.
+        /// The filtered list takes this order when it is rebuilt. An unrecognised column text leaves every group unchanged.
         /// </summary>
         private void SortDuplicateGroups(string sortColumn, SortOrder order)
         {
             Trace.WriteLine("SortDuplicateGroups > " + sortColumn + ">" + imageListView.SortOrder);
-            foreach (TDuplicateGroup g in AppObject.duplicateGroupsFiltered.groupList)
+            foreach (TDuplicateGroup g in AppObject.duplicateGroups.groupList)
             {
                 switch (sortColumn)
                 {
@@ -265,6 +265,7 @@ namespace RalroVo
         {
             this.AppObject.appSettings.ImageListView_SortOrder = this.imageListView.SortOrder;
             this.AppObject.appSettings.ImageListView_SortColumnText = this.imageListView.Columns[this.imageListView.SortColumn].Text;
+            SortDuplicateGroups(this.AppObject.appSettings.ImageListView_SortColumnText, this.imageListView.SortOrder);
 
             // Toolbar actions stay disabled while the filter runs, so the list cannot be changed
             // mid-rebuild.

@@ -37,6 +37,23 @@ namespace RalroVo.Tests
             return form;
         }
 
+        /// <summary>
+        /// Closes the window, answering "don't save" to the prompt about an unsaved search.
+        /// </summary>
+        public static void Close(MainForm form)
+        {
+            Timer closer = new Timer { Interval = 50 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList())
+                    dialog.DialogResult = DialogResult.No;
+            };
+            closer.Start();
+            form.Close();
+            closer.Stop();
+            form.Dispose();
+        }
+
         public static void Pump(Func<bool> until, int seconds = 60)
         {
             Stopwatch sw = Stopwatch.StartNew();
@@ -70,8 +87,7 @@ namespace RalroVo.Tests
             }
             finally
             {
-                form.Close();
-                form.Dispose();
+                Close(form);
             }
         }
     }
