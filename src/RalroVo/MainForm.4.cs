@@ -210,8 +210,8 @@ namespace RalroVo
                 if (!String.IsNullOrEmpty(AppObject.appSettings.LastDBFolderName))
                 {
                     string LastDBFn = AppObject.appSettings.LastDBFolderName;
-                    // The deleted-image thumbnail DB is expected in the same folder as the search
-                    // DB.
+                    // Saves before version 1730 keep the deleted-image thumbnail DB in the same
+                    // folder as the search DB.
                     string LastDeletedThumbDBFn = Path.Combine(Path.GetDirectoryName(LastDBFn), AppObject.DeletedImageThumbnailsDBFn);
 
                     Trace.WriteLine(AppObject.LastSearchDBFn);
@@ -225,7 +225,8 @@ namespace RalroVo
                         if (AppObject.appSettings.IsSaveLastSearch)
                         {
                             AppObject.InitLastSearchDB();
-                            LoadDuplicatesDB(AppObject.lastSearchDB, AppObject.CurrentAppDatabases.DeletedThumbnailDB, "Opening last unsaved search");
+                            AppObject.OpenDFDBSetAsCurrent(LastDBFn, isLastSearchDB: true);
+                            LoadDuplicatesDB(AppObject.lastSearchDB, AppObject.OpenThumbDBSetAsCurrent(LastDBFn), "Opening last unsaved search");
                         }
                     }
                     else
@@ -236,7 +237,10 @@ namespace RalroVo
 
                                 Trace.WriteLine("(AutoLoad)" + LastDBFn);
                                 FentaVex.Database.DFDB duplicateDB = AppObject.OpenDFDBSetAsCurrent(LastDBFn);
-                                FentaVex.ImageLibrary.DFThumbnailDB deletedThumbDB = AppObject.OpenThumbDBSetAsCurrent(LastDeletedThumbDBFn);
+                                // As when a save is opened: from version 1730 on, a save holds its
+                                // deleted-image thumbnails itself.
+                                FentaVex.ImageLibrary.DFThumbnailDB deletedThumbDB = AppObject.OpenThumbDBSetAsCurrent(
+                                    AppObject.searchSave.AppVersionInt < 1730 ? LastDeletedThumbDBFn : LastDBFn);
                                 LoadDuplicatesDB(duplicateDB, deletedThumbDB, "Opening last opened search");
                             }
                         }

@@ -54,6 +54,29 @@ namespace RalroVo.Tests
             form.Dispose();
         }
 
+        /// <summary>
+        /// Answers Mono's open or save file dialog with the path; false for any other dialog.
+        /// </summary>
+        public static bool AnswerFileDialog(Form dialog, string path)
+        {
+            Button accept = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+            ComboBox name = dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+            if (accept == null || name == null)
+                return false;
+            name.Text = path;
+            accept.PerformClick();
+            return true;
+        }
+
+        /// <summary>
+        /// The texts a dialog shows, its own fields included (Mono's message box draws its text).
+        /// </summary>
+        public static string DialogText(Form dialog)
+        {
+            var fields = dialog.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(string));
+            return string.Join("|", fields.Select(f => (string)f.GetValue(dialog)).Concat(new[] { dialog.Text }));
+        }
+
         public static void Pump(Func<bool> until, int seconds = 60)
         {
             Stopwatch sw = Stopwatch.StartNew();
