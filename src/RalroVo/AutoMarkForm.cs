@@ -53,10 +53,12 @@ namespace RalroVo
         }
 
         /// <summary>
-        /// Replaces the rules with the one in the rule string, such as "FolderFilter>is>C:\Photos".
+        /// Replaces the rules with the one in the rule string, such as "FolderFilter>is>C:\Photos",
+        /// to mark the images that match it.
         /// </summary>
         public void SetFilterTo(string filterStr)
         {
+            parameter.IsMarkAllButOne = false;
             parameter.PropertyFilter.Clear();
             parameter.PropertyFilter.Add(BaseFilter.CreateFilterFromFilterStr(filterStr));
             ShowRules();

@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Manina.Windows.Forms;
+using Xunit;
+
+namespace RalroVo.Tests
+{
+    public class MarkingTests
+    {
+        /// <summary>
+        /// Clicks the item, answering the Auto Mark dialog with OK.
+        /// </summary>
+        static void ClickAndMark(MainForm form, ToolStripItem item)
+        {
+            Timer answer = new Timer { Interval = 50 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (AutoMarkForm dialog in Application.OpenForms.OfType<AutoMarkForm>().Where(f => f.Modal).ToList())
+                    ((Button)dialog.AcceptButton).PerformClick();
+            };
+            answer.Start();
+            item.PerformClick();
+            answer.Stop();
+        }
+
+        static string[] Checked(ImageListView list)
+        {
+            return list.CheckedItems.Select(i => Path.GetFileName(i.FileName)).OrderBy(n => n).ToArray();
+        }
+
+        [Fact]
+        public void AutoMarkAndSameFolderMarkTheRightImages()
+        {
+            string dir;
+            MainForm form = SearchJobTests.SearchThroughMainForm(out dir);
+            try
+            {
+                ImageListView list = MainFormTests.Get<ImageListView>(form, "imageListView");
+                // The default rule spares the largest file of each group; a group of equal copies
+                // has no smaller file, so nothing in it is marked.
+                ClickAndMark(form, MainFormTests.Get<ToolStripButton>(form, "AutoMarkButton"));
+                Assert.Equal(new[] { "b_small.jpg" }, Checked(list));
+
+                list.Items.FocusedItem = list.Items.First(i => i.FileName.EndsWith("b_small.jpg"));
+                ClickAndMark(form, MainFormTests.Get<ToolStripMenuItem>(form, "sameFolderToolStripMenuItem"));
+                Assert.Equal(new[] { "a_copy.jpg", "b_small.jpg" }, Checked(list));
+
+                // "same format" is a multi-value rule: JPEG marks b_small.jpg, not b.png.
+                ClickAndMark(form, MainFormTests.Get<ToolStripMenuItem>(form, "sameFormatToolStripMenuItem"));
+                Assert.Contains("b_small.jpg", Checked(list));
+                Assert.DoesNotContain("b.png", Checked(list));
+            }
+            finally
+            {
+                MainFormTests.Close(form);
+            }
+        }
+
+        [Fact]
+        public void NextMarkedFromTheLastMarkedWrapsToTheFirst()
+        {
+            string dir;
+            MainForm form = SearchJobTests.SearchThroughMainForm(out dir);
+            try
+            {
+                ImageListView list = MainFormTests.Get<ImageListView>(form, "imageListView");
+                list.Items[0].Checked = true;
+                list.Items[2].Checked = true;
+                list.Items.FocusedItem = list.Items[2];
+                form.GetType().GetMethod("RefreshStat", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                Button next = MainFormTests.Get<Button>(form, "GoToNextMarkedButton");
+                // At the wrap the program shows a rounded toast whose region comes from
+                // Gdi32.dll's CreateRoundRectRgn, which Mono does not have; the jump is made first.
+                Assert.Throws<DllNotFoundException>(() => next.PerformClick());
+                Assert.Same(list.Items[0], list.Items.FocusedItem);
+                Assert.True(list.Items[0].Selected);
+                Assert.False(list.Items[2].Selected);
+            }
+            finally
+            {
+                MainFormTests.Close(form);
+            }
+        }
+    }
+}
