@@ -75,9 +75,20 @@ namespace RalroVo
             this.tempObjs = null;
         }
 
+        /// <summary>
+        /// Marks the record deleted and passes the deletion on to what is linked to it.
+        /// </summary>
         public void DeleteItem(object self, TFileRecord rec)
         {
             isDeleted = true;
+            foreach (object linked in new List<object>(LinkedObjectDict.Values))
+            {
+                IRecordLink link = linked as IRecordLink;
+                if (link != null && link != self)
+                {
+                    link.DeleteItem(this, rec);
+                }
+            }
         }
 
         #region IDFDBObjectMapper Members
