@@ -106,9 +106,12 @@ namespace RalroVo
             return name;
         }
 
+        /// <summary>
+        /// Adds the trailing separator; the empty folder, which stands for all, stays empty.
+        /// </summary>
         public static string Folderize(string folder)
         {
-            if (!folder.EndsWith(Path.DirectorySeparatorChar.ToString()))
+            if (folder != "" && !folder.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 folder += Path.DirectorySeparatorChar;
             }

@@ -858,21 +858,32 @@ namespace RalroVo
         {
             Trace.WriteLine("");
 
+            // Matched against: tags 10, 11 and 12 are the full name, the file name and the folder
+            // name.
+            foreach (ToolStripMenuItem item in FindMatchAgainstMenuItem)
+            {
+                if (item.Checked)
+                {
+                    FindFilter = new StringFilter[] { new FullnameFilter(), new FilenameFilter(), new FolderNameFilter() }[Convert.ToInt32(item.Tag) - 10];
+                }
+            }
+
             #region scan for match mode
             // Match Mode
             foreach (ToolStripMenuItem item in FindMatchModeMenuItem)
             {
                 if (item.Checked)
                 {
-                    // The checked item's Tag holds the MatchMode value. If several items are
-                    // checked, the last one wins.
-                    FindFilter.FilterMatchMode = (StringFilter.MatchMode)Convert.ToInt32(item.Tag);
+                    // The checked item's Tag 0, 1 or 2 is contains, exact or starts with. If several
+                    // items are checked, the last one wins.
+                    FindFilter.FilterMatchMode = new[] { StringFilter.MatchMode.Contain, StringFilter.MatchMode.Is, StringFilter.MatchMode.StartWith }[Convert.ToInt32(item.Tag)];
                 }
             }
             Trace.WriteLine("FindTagOrFilter = " + FindFilter.FilterMatchMode);
             #endregion
 
             FilterText = FindTextBox.Text;
+            FindFilter.SetFilterValue(FilterText);
             Trace.WriteLine("FilterText = " + FilterText);
 
             SetFilterEnabled(true);

@@ -102,6 +102,8 @@ namespace RalroVo.Statistics
         public override void CreateClusterGroup()
         {
             rootNode = new StatTreeNode("All folders");
+            // The root stands for every folder: its empty folder filters nothing out.
+            rootNode.Tag = "";
             dsf = 0;
         }
 
