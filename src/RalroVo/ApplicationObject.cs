@@ -120,15 +120,7 @@ namespace RalroVo
 
         public static string FileSizeToString(long size)
         {
-            string[] units = { "B", "KB", "MB", "GB", "TB" };
-            double value = size;
-            int unit = 0;
-            while (value >= 1024 && unit < units.Length - 1)
-            {
-                value /= 1024;
-                unit++;
-            }
-            return string.Format("{0:0.##} {1}", value, units[unit]);
+            return Manina.Windows.Forms.Utility.FormatSize(size);
         }
 
         public static void TraceMessage(string message)
