@@ -51,6 +51,10 @@ namespace RalroVo.Tests
             closer.Start();
             form.Close();
             closer.Stop();
+            // The dialogs MainForm keeps are disposed while it is still alive: Mono's finalizer of
+            // a dialog that was shown with an owner lays out that owner again.
+            foreach (FieldInfo field in typeof(MainForm).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => typeof(Form).IsAssignableFrom(f.FieldType)))
+                ((Form)field.GetValue(form))?.Dispose();
             form.Dispose();
         }
 
