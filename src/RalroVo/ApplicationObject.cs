@@ -540,13 +540,16 @@ namespace RalroVo
                 case SortParameter.SortByEnum.DuplicateCount: groups.groupList = groups.groupList.OrderByDescending(g => g.Members.Count).ToList(); break;
                 case SortParameter.SortByEnum.Folder: groups.groupList = groups.groupList.OrderBy(g => folderOf(g), StringComparer.OrdinalIgnoreCase).ToList(); break;
             }
-            foreach (TDuplicateGroup g in isSortMembers ? groups.groupList : new List<TDuplicateGroup>())
+            if (isSortMembers)
             {
-                switch (sortParameter.ImageSortBy)
+                foreach (TDuplicateGroup g in groups.groupList)
                 {
-                    case SortParameter.ImageSortByEnum.FileSize: g.Members = g.Members.OrderByDescending(r => r.size).ToList(); break;
-                    case SortParameter.ImageSortByEnum.Folder: g.Members = g.Members.OrderBy(r => r.name, StringComparer.OrdinalIgnoreCase).ToList(); break;
-                    case SortParameter.ImageSortByEnum.ImageSize: g.Members = g.Members.OrderByDescending(r => (long)r.imageSize.Width * r.imageSize.Height).ToList(); break;
+                    switch (sortParameter.ImageSortBy)
+                    {
+                        case SortParameter.ImageSortByEnum.FileSize: g.Members = g.Members.OrderByDescending(r => r.size).ToList(); break;
+                        case SortParameter.ImageSortByEnum.Folder: g.Members = g.Members.OrderBy(r => r.name, StringComparer.OrdinalIgnoreCase).ToList(); break;
+                        case SortParameter.ImageSortByEnum.ImageSize: g.Members = g.Members.OrderByDescending(r => (long)r.imageSize.Width * r.imageSize.Height).ToList(); break;
+                    }
                 }
             }
             groups.RenumberViewIds();
