@@ -389,7 +389,7 @@ namespace RalroVo
                 hashDB.InsertHashes(all, ref isCanceled, ref prc, sp.IsAutoRotateExif);
             }
 
-            // 4. the groups: exact copies first, then similar images among the rest
+            // 4. the groups: exact copies first, joined by the images similar to them, then similar images among the rest
             List<List<TFileRecord>> groups = new List<List<TFileRecord>>();
             HashSet<TFileRecord> grouped = new HashSet<TFileRecord>();
             foreach (var copies in all.Where(r => r.md5hash != "").GroupBy(r => r.size + ":" + r.md5hash).Where(g => g.Count() > 1))
@@ -398,6 +398,12 @@ namespace RalroVo
                 grouped.UnionWith(copies);
             }
             List<TFileRecord> rest = all.Where(r => !grouped.Contains(r) && r.hash != 0).ToList();
+            foreach (List<TFileRecord> copies in groups.Where(g => g[0].hash != 0))
+            {
+                List<TFileRecord> similar = rest.Where(r => !grouped.Contains(r) && ImageHashCalculator.HashDistance(copies[0].hash, r.hash) <= sp.SimThreshold).ToList();
+                copies.AddRange(similar);
+                grouped.UnionWith(similar);
+            }
             for (int i = 0; i < rest.Count; i++)
             {
                 if (grouped.Contains(rest[i]))
@@ -484,11 +490,11 @@ namespace RalroVo
         }
 
         /// <summary>
-        /// A group is exact when all its members share one MD5.
+        /// The members of a group that are byte-identical copies of another member.
         /// </summary>
-        private static bool IsExactGroup(TDuplicateGroup g)
+        private static List<TFileRecord> GetFileCopies(TDuplicateGroup g)
         {
-            return g.Members.Count > 0 && g.Members[0].md5hash != "" && g.Members.All(r => r.md5hash == g.Members[0].md5hash && r.size == g.Members[0].size);
+            return g.Members.Where(r => r.md5hash != "" && g.Members.Count(o => o.md5hash == r.md5hash && o.size == r.size) > 1).ToList();
         }
 
         /// <summary>
@@ -500,10 +506,11 @@ namespace RalroVo
             TDuplicateGroups result = new TDuplicateGroups();
             foreach (TDuplicateGroup g in source.groupList)
             {
-                bool isExact = IsExactGroup(g);
-                if ((fp.IsDisplayFileCopiesOnly && !isExact) || (fp.IsDisplaySimilarDuplicatesOnly && isExact))
+                List<TFileRecord> copies = GetFileCopies(g);
+                bool isExact = copies.Count == g.Members.Count;
+                if ((fp.IsDisplayFileCopiesOnly && copies.Count == 0) || (fp.IsDisplaySimilarDuplicatesOnly && isExact))
                     continue;
-                List<TFileRecord> members = g.Members;
+                List<TFileRecord> members = fp.IsDisplayFileCopiesOnly ? copies : g.Members;
                 if (!isExact)
                     members = members.Where(r => ImageHashCalculator.HashDistance(r.hash, members[0].hash) <= fp.HashThreshold).ToList();
                 if (members.Count < 2)

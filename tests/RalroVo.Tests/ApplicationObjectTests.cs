@@ -32,11 +32,11 @@ namespace RalroVo.Tests
             string dir;
             List<int> reported = new List<int>();
             ApplicationObject ao = Searched(out dir);
-            var expected = new List<List<string>> { new List<string> { "a.jpg", "a_copy.jpg" }, new List<string> { "b.png", "b_small.jpg" } };
+            var expected = new List<List<string>> { new List<string> { "a.jpg", "a_copy.jpg", "a_small.jpg" }, new List<string> { "b.png", "b_small.jpg" } };
             Assert.Equal(expected, Groups(ao.duplicateGroups, dir));
             Assert.Equal(expected, Groups(ao.duplicateGroupsFiltered, dir));
             Assert.True(ao.IsUsingLastSearchDB());
-            Assert.Equal(4, ao.lastSearchDB.Load<TFileRecord>().Count);
+            Assert.Equal(5, ao.lastSearchDB.Load<TFileRecord>().Count);
             Assert.Contains("/", ao.RecycleBinStatusDict.Keys);
         }
 
@@ -75,7 +75,7 @@ namespace RalroVo.Tests
             fresh.filterParameter.IsDisplaySimilarDuplicatesOnly = true;
             Assert.Equal(OnFinishEventEnum.OpenDB, TestData.RunAndWait(fresh, () => fresh.LoadLastSearch(ao.lastSearchDB, "Opening"), out canceled));
             Assert.Equal(2, fresh.duplicateGroups.groupList.Count);
-            Assert.Equal(new List<List<string>> { new List<string> { "b.png", "b_small.jpg" } }, Groups(fresh.duplicateGroupsFiltered, dir));
+            Assert.Equal(new List<List<string>> { new List<string> { "a.jpg", "a_copy.jpg", "a_small.jpg" }, new List<string> { "b.png", "b_small.jpg" } }, Groups(fresh.duplicateGroupsFiltered, dir));
         }
 
         [Fact]

@@ -39,10 +39,11 @@ namespace RalroVo.Tests
             try
             {
                 ImageListView list = MainFormTests.Get<ImageListView>(form, "imageListView");
-                // The default rule spares the largest file of each group; a group of equal copies
-                // has no smaller file, so nothing in it is marked.
+                // The default rule spares the largest file of each group: of the equal copies
+                // a.jpg and a_copy.jpg, one.
                 ClickAndMark(form, MainFormTests.Get<ToolStripButton>(form, "AutoMarkButton"));
-                Assert.Equal(new[] { "b_small.jpg" }, Checked(list));
+                Assert.Equal(3, Checked(list).Length);
+                Assert.Equal(new[] { "a_small.jpg", "b_small.jpg" }, Checked(list).Except(new[] { "a.jpg", "a_copy.jpg" }));
 
                 list.Items.FocusedItem = list.Items.First(i => i.FileName.EndsWith("b_small.jpg"));
                 ClickAndMark(form, MainFormTests.Get<ToolStripMenuItem>(form, "sameFolderToolStripMenuItem"));

@@ -94,8 +94,8 @@ namespace RalroVo.Tests
             Func<bool, List<string>> find = hidden => new TSearchFiles().GetFilesRecursive(dir, hidden, ref canceled, ref prc, ref current, sp)
                 .Select(r => r.name.Substring(dir.Length + 1)).OrderBy(n => n).ToList();
 
-            Assert.Equal(new[] { "b.png", "copies/a.jpg", "nested/b_small.jpg", "nested/d.png", "nested/deep/a_copy.jpg" }, find(false));
-            Assert.Equal(7, find(true).Count);
+            Assert.Equal(new[] { "b.png", "copies/a.jpg", "copies/a_small.jpg", "nested/b_small.jpg", "nested/d.png", "nested/deep/a_copy.jpg" }, find(false));
+            Assert.Equal(8, find(true).Count);
 
             sp.ImageType = SearchImageType.All;
             Assert.Contains("notes.txt", find(false));

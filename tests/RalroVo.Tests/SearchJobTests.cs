@@ -62,9 +62,10 @@ namespace RalroVo.Tests
             {
                 ImageListView list = MainFormTests.Get<ImageListView>(form, "imageListView");
                 List<string> names = Names(list);
-                Assert.Equal(4, names.Count);
+                Assert.Equal(5, names.Count);
+                // The resized copy of a picture that has an exact copy joins their group.
                 var groups = list.Items.GroupBy(i => i.GroupID).Select(g => string.Join(",", g.Select(i => Path.GetFileName(i.FileName)).OrderBy(n => n))).OrderBy(g => g).ToList();
-                Assert.Equal(new[] { "a.jpg,a_copy.jpg", "b.png,b_small.jpg" }, groups);
+                Assert.Equal(new[] { "a.jpg,a_copy.jpg,a_small.jpg", "b.png,b_small.jpg" }, groups);
                 Assert.Same(MainFormTests.Get<TabPage>(form, "imageListViewPage"), MainFormTests.Get<TabControl>(form, "MainTabControl").SelectedTab);
                 Assert.Equal("Search", MainFormTests.Get<ToolStripButton>(form, "SearchButton2").Text);
 
@@ -73,6 +74,9 @@ namespace RalroVo.Tests
                 MainFormTests.Get<ToolStripMenuItem>(form, "showExactFileCopiesToolStripMenuItem").PerformClick();
                 MainFormTests.Pump(() => ao.searchStatus.isFinished && list.Items.Count == 2);
                 Assert.Equal(new[] { "a.jpg", "a_copy.jpg" }, list.Items.Select(i => Path.GetFileName(i.FileName)).OrderBy(n => n));
+                ao.searchStatus.isFinished = false;
+                MainFormTests.Get<ToolStripMenuItem>(form, "similarOnlyToolStripMenuItem").PerformClick();
+                MainFormTests.Pump(() => ao.searchStatus.isFinished && list.Items.Count == 5);
 
                 MainFormTests.Get<ToolStripMenuItem>(form, "detailsToolStripMenuItem").PerformClick();
                 Assert.Equal(View.Details, list.View);

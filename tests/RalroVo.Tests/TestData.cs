@@ -18,8 +18,9 @@ namespace RalroVo.Tests
         }
 
         /// <summary>
-        /// copies/a.jpg and nested/deep/a_copy.jpg are the same file; b.png and b_small.jpg the same
-        /// picture at two sizes; c.bmp and d.png unrelated; notes.txt is no image.
+        /// copies/a.jpg and nested/deep/a_copy.jpg are the same file, copies/a_small.jpg the same
+        /// picture at half the size; b.png and b_small.jpg the same picture at two sizes; c.bmp and
+        /// d.png unrelated; notes.txt is no image.
         /// </summary>
         public static string SearchTree()
         {
@@ -27,6 +28,7 @@ namespace RalroVo.Tests
             string a = TestImages.Draw(Path.Combine(dir, "copies", "a.jpg"), 320, 240, 11, ImageFormat.Jpeg);
             Directory.CreateDirectory(Path.Combine(dir, "nested", "deep"));
             File.Copy(a, Path.Combine(dir, "nested", "deep", "a_copy.jpg"));
+            TestImages.Draw(Path.Combine(dir, "copies", "a_small.jpg"), 160, 120, 11, ImageFormat.Jpeg);
             TestImages.Draw(Path.Combine(dir, "b.png"), 400, 300, 12, ImageFormat.Png);
             TestImages.Draw(Path.Combine(dir, "nested", "b_small.jpg"), 200, 150, 12, ImageFormat.Jpeg);
             TestImages.Draw(Path.Combine(dir, "c.bmp"), 300, 300, 13, ImageFormat.Bmp);
