@@ -527,7 +527,12 @@ namespace RalroVo
                     continue;
                 TDuplicateGroup ng = result.AddGroup(g.GroupId);
                 foreach (TFileRecord rec in fp.IsFilterGroupMode ? members : kept)
+                {
+                    // The new list shows the image again until the view's hide rules run on it.
+                    rec.isVisible = true;
+                    rec.isAutoRemovedNoDup = false;
                     result.AddFileRecordNoCheck(ng, rec);
+                }
             }
             SortGroups(result, false);
             return result;

@@ -1517,6 +1517,7 @@ namespace RalroVo {
             resources.ApplyResources(this.StatTreeview, "StatTreeview");
             this.StatTreeview.ItemHeight = 20;
             this.StatTreeview.Name = "StatTreeview";
+            this.StatTreeview.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.StatTreeview_NodeMouseClick);
             // 
             // StatFileSizeTab
             // 
