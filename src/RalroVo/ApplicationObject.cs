@@ -483,9 +483,9 @@ namespace RalroVo
             foreach (TFileRecord rec in duplicateGroups.GetAllRecords())
             {
                 string root = Path.GetPathRoot(rec.name).ToLower();
-                // Microsoft.VisualBasic's FileSystem sends files to the bin on every drive here.
+                // Windows keeps a $Recycle.Bin folder at the root of each drive that has a bin.
                 if (!RecycleBinStatusDict.ContainsKey(root))
-                    RecycleBinStatusDict.Add(root, true);
+                    RecycleBinStatusDict.Add(root, Directory.Exists(Path.Combine(root, "$Recycle.Bin")));
             }
         }
 
