@@ -28,7 +28,7 @@ namespace PSTaskDialog
                 form.MinimizeBox = form.MaximizeBox = form.ShowInTaskbar = false;
                 form.AutoSize = true;
                 form.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-                FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Padding = new Padding(12), MaximumSize = new Size(480, 0) };
+                FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, Padding = new Padding(12), MaximumSize = new Size(480, 0) };
                 form.Controls.Add(panel);
                 foreach (string text in new[] { mainInstruction, content, expandedInfo, footer })
                 {
@@ -43,7 +43,7 @@ namespace PSTaskDialog
                     verification = new CheckBox { Text = verificationText, AutoSize = true };
                     panel.Controls.Add(verification);
                 }
-                FlowLayoutPanel buttonPanel = new FlowLayoutPanel { AutoSize = true };
+                FlowLayoutPanel buttonPanel = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
                 panel.Controls.Add(buttonPanel);
                 foreach (DialogResult result in ButtonsOf(buttons))
                 {

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -73,9 +72,13 @@ namespace RalroVo.Tests
                 list.Items.FocusedItem = list.Items[2];
                 form.GetType().GetMethod("RefreshStat", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
                 Button next = MainFormTests.Get<Button>(form, "GoToNextMarkedButton");
-                // At the wrap the program shows a rounded toast whose region comes from
-                // Gdi32.dll's CreateRoundRectRgn, which Mono does not have; the jump is made first.
-                Assert.Throws<DllNotFoundException>(() => next.PerformClick());
+                next.PerformClick();
+                // At the wrap a rounded notice says so, then fades and closes.
+                NotifyForm notice = Application.OpenForms.OfType<NotifyForm>().Single();
+                Assert.True(notice.Visible);
+                Assert.True(MainFormTests.Get<Label>(notice, "EndLabel").Visible);
+                Assert.NotNull(notice.Region);
+                MainFormTests.Pump(() => notice.IsDisposed);
                 Assert.Same(list.Items[0], list.Items.FocusedItem);
                 Assert.True(list.Items[0].Selected);
                 Assert.False(list.Items[2].Selected);
