@@ -12,8 +12,8 @@ using System.Windows.Forms;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-    public enum ChartDashStyle { NotSet, Dash, DashDot, DashDotDot, Dot, Solid }
-    public enum Docking { Top, Right, Bottom, Left }
+    public enum ChartDashStyle { NotSet, Solid }
+    public enum Docking { Bottom }
     public enum SeriesChartType { Pie }
 
     public class ChartArea
@@ -63,7 +63,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public SeriesChartType ChartType { get; set; }
         public Color BorderColor { get; set; }
         /// <summary>
-        /// The label on each slice; "#PERCENT{P0}" is the slice's share, "#VALX" and "#VALY" its values.
+        /// The label on each slice; "#PERCENT{P0}" is the slice's share.
         /// </summary>
         public string Label { get; set; }
         public DataPointCollection Points { get; private set; }
@@ -73,8 +73,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal string FormatLabel(DataPoint point, double total)
         {
             if (string.IsNullOrEmpty(Label)) return "";
-            string text = Regex.Replace(Label, @"#PERCENT(\{(\w+)\})?", m => (total == 0 ? 0 : point.YValue / total).ToString(m.Groups[2].Success ? m.Groups[2].Value : "P2"));
-            return text.Replace("#VALX", Convert.ToString(point.XValue)).Replace("#VALY", point.YValue.ToString());
+            return Regex.Replace(Label, @"#PERCENT(\{(\w+)\})?", m => (total == 0 ? 0 : point.YValue / total).ToString(m.Groups[2].Success ? m.Groups[2].Value : "P2"));
         }
     }
 

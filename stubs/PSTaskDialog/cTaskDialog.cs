@@ -6,9 +6,9 @@ using System.Windows.Forms;
 
 namespace PSTaskDialog
 {
-    public enum eTaskDialogButtons { YesNo, YesNoCancel, OKCancel, OK, Close, Cancel, None }
+    public enum eTaskDialogButtons { YesNoCancel }
 
-    public enum eSysIcons { Information, Question, Warning, Error }
+    public enum eSysIcons { Question }
 
     public static class cTaskDialog
     {
@@ -45,7 +45,8 @@ namespace PSTaskDialog
                 }
                 FlowLayoutPanel buttonPanel = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
                 panel.Controls.Add(buttonPanel);
-                foreach (DialogResult result in ButtonsOf(buttons))
+                // YesNoCancel is the one button set that RalroVo asks for.
+                foreach (DialogResult result in new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel })
                 {
                     Button button = new Button { Text = result.ToString(), DialogResult = result };
                     buttonPanel.Controls.Add(button);
@@ -55,20 +56,6 @@ namespace PSTaskDialog
                 DialogResult answer = form.ShowDialog(owner);
                 VerificationChecked = verification != null && verification.Checked;
                 return answer;
-            }
-        }
-
-        private static DialogResult[] ButtonsOf(eTaskDialogButtons buttons)
-        {
-            switch (buttons)
-            {
-                case eTaskDialogButtons.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
-                case eTaskDialogButtons.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
-                case eTaskDialogButtons.OKCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
-                case eTaskDialogButtons.OK: return new[] { DialogResult.OK };
-                case eTaskDialogButtons.Cancel: return new[] { DialogResult.Cancel };
-                case eTaskDialogButtons.Close: return new[] { DialogResult.Cancel };
-                default: return new DialogResult[0];
             }
         }
     }

@@ -59,16 +59,18 @@ namespace RalroVo.Tests
         }
 
         /// <summary>
-        /// Answers Mono's open or save file dialog with the path; false for any other dialog.
+        /// Answers Mono's open or save file dialog with the path; false for any other dialog and
+        /// for one not yet shown. The click runs after the caller's timer tick, which can then
+        /// answer a box that it opens.
         /// </summary>
         public static bool AnswerFileDialog(Form dialog, string path)
         {
             Button accept = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
             ComboBox name = dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-            if (accept == null || name == null)
+            if (accept == null || name == null || !dialog.IsHandleCreated)
                 return false;
             name.Text = path;
-            accept.PerformClick();
+            dialog.BeginInvoke((Action)accept.PerformClick);
             return true;
         }
 

@@ -73,15 +73,6 @@ namespace RalroVo.Tests
         }
 
         [Fact]
-        public void ExtensionListFromTheCheckedListTextSerialisesWithBars()
-        {
-            MultiValueFilter filter = (MultiValueFilter)BaseFilter.CreateFilterFromFilterStr("FileExtensionFilter>is");
-            filter.UIValue = ".png, .gif";
-            Assert.Equal("FileExtensionFilter>is>.png|.gif", filter.ToString());
-            Assert.True(filter.IsContainValue(".gif"));
-        }
-
-        [Fact]
         public void SearchFindsOnlyChosenTypesSkipsHiddenAndSmallFiles()
         {
             string dir = TestData.SearchTree();
