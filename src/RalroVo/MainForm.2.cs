@@ -522,7 +522,14 @@ namespace RalroVo
         private void displayFullPathToolStripMenuItem_Click(object sender, EventArgs e)
         {
             displayFullPathToolStripMenuItem.Checked = !displayFullPathToolStripMenuItem.Checked;
+            RefreshStatTree();
+        }
 
+        /// <summary>
+        /// Builds the folder tree from the filtered groups, flat when "display full path" is checked.
+        /// </summary>
+        private void RefreshStatTree()
+        {
             // Recalculate
             StatTreeview.Nodes.Clear();
             var v = new FolderStatFormingTask(AppObject.duplicateGroupsFiltered);
@@ -540,6 +547,118 @@ namespace RalroVo
         }
         #endregion
         
+        #region Statistics panel: selector, Compare menu and its links
+        private StatComparator statComparator;
+
+        /// <summary>
+        /// Fills the Compare menu. Each item's Tag pairs a comparator with the FilterValue it sets.
+        /// </summary>
+        private void AddStatCompMenuItems()
+        {
+            StatComparator fileSize = new StatFileSize(AppObject), imageSize = new StatImageSize(AppObject);
+            var items = new[] {
+                Tuple.Create("File size: smaller", fileSize, "smaller"), Tuple.Create("File size: bigger", fileSize, "bigger"),
+                Tuple.Create("Image size: smaller", imageSize, "smaller"), Tuple.Create("Image size: bigger", imageSize, "bigger"),
+                Tuple.Create("File copies", (StatComparator)new StatComparatorDupType(AppObject), "") };
+            foreach (var item in items)
+                StatCompMenuStrip.Items.Add(item.Item1, null, StatCompMenuItem_Click).Tag = item;
+        }
+
+        private void StatCompSelButton_Click(object sender, EventArgs e)
+        {
+            Control control = (Control)sender;
+            ((ContextMenuStrip)control.Tag).Show(control, new Point(0, control.Height));
+        }
+
+        private void StatCompMenuItem_Click(object sender, EventArgs e)
+        {
+            var item = (ToolStripItem)sender;
+            var choice = (Tuple<string, StatComparator, string>)item.Tag;
+            statComparator = choice.Item2;
+            statComparator.FilterValue = choice.Item3;
+            ((Control)StatCompMenuStrip.Tag).Text = item.Text;
+            RefreshStatPage();
+        }
+
+        /// <summary>
+        /// Items 0, 1 and 2 are Folders, File size and Image size; a size item takes the first
+        /// Compare menu item of its kind.
+        /// </summary>
+        private void StatSelectorComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            StatTabs.SelectedTab = StatSelectorComboBox.SelectedIndex == 0 ? FolderPage : StatFileSizeTab;
+            if (StatSelectorComboBox.SelectedIndex == 0)
+                RefreshStatPage();
+            else
+                StatCompMenuItem_Click(StatCompMenuStrip.Items[(StatSelectorComboBox.SelectedIndex - 1) * 2], e);
+        }
+
+        /// <summary>
+        /// Computes the page that is showing again: the folder tree, or the chosen comparator over
+        /// the filtered groups.
+        /// </summary>
+        private void RefreshStatPage()
+        {
+            if (StatTabs.SelectedTab == FolderPage)
+            {
+                RefreshStatTree();
+                return;
+            }
+            if (statComparator == null)
+                return;
+
+            statComparator.Calculate(AppObject.duplicateGroupsFiltered);
+            var points = StatCompChart.Series["Data"].Points;
+            points.DataBindXY(statComparator.GetChartTitles(), statComparator.GetChartValues());
+            string[] legends = statComparator.GetChartLegends();
+            for (int i = 0; i < legends.Length; i++)
+                points[i].LegendText = legends[i];
+            StatCompChart.Invalidate();
+        }
+
+        private void StatAutoMarkLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            if (statComparator == null)
+                return;
+            // Deleted items are never marked, as with Auto Mark.
+            foreach (ImageListViewItem item in imageListView.Items)
+            {
+                var rec = (TFileRecord)item.Tag;
+                item.Checked = !rec.isDeleted && statComparator.MatchedSet.Contains(rec);
+            }
+            imageListView.Refresh();
+            RefreshStat();
+        }
+
+        /// <summary>
+        /// Highlights the matched images as Find does, tagged with the comparator's picture.
+        /// </summary>
+        private void StatTagLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            if (statComparator == null)
+                return;
+            imgLvRenderer.IsShowHighlight = true;
+            imgLvRenderer.TagImage = statComparator.GetTagImage();
+            foreach (var rec in AppObject.duplicateGroupsFiltered.GetAllRecords())
+            {
+                rec.LinkedObjectDict.Remove("highlight");
+                if (statComparator.MatchedSet.Contains(rec))
+                    rec.LinkedObjectDict.Add("highlight", new RecordHighlighter { IsHighlighted = true });
+            }
+            imageListView.Refresh();
+        }
+
+        private void StatCloseButton_Click(object sender, EventArgs e)
+        {
+            NewStatPanel.Visible = false;
+        }
+
+        private void statisticsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            NewStatPanel.Visible = true;
+        }
+        #endregion
+
         #region showOnlyThisFormatToolStripMenuItem_Click
         private void showOnlyThisFormatToolStripMenuItem_Click(object sender, EventArgs e)
         {

@@ -298,6 +298,8 @@ namespace RalroVo
                 StatTabs.SelectedTab = StatFileSizeTab;
                 StatCompMenuStrip.Tag = StatCompSelButton;
                 StatCompSelButton.Tag = StatCompMenuStrip;
+                AddStatCompMenuItems();
+                StatSelectorComboBox.SelectedIndex = 1;
                 StatCompChart.Centerize();
                 StatAutoMarkLinkLabel.Centerize();
                 StatTagLinkLabel.Centerize();

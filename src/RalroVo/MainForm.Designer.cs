@@ -380,6 +380,7 @@ namespace RalroVo {
             // 
             this.statisticsToolStripMenuItem.Name = "statisticsToolStripMenuItem";
             resources.ApplyResources(this.statisticsToolStripMenuItem, "statisticsToolStripMenuItem");
+            this.statisticsToolStripMenuItem.Click += new System.EventHandler(this.statisticsToolStripMenuItem_Click);
             // 
             // toolStripSeparator13
             // 
@@ -884,6 +885,7 @@ namespace RalroVo {
             this.StatCloseButton.Name = "StatCloseButton";
             this.StatCloseButton.TabStop = false;
             this.toolTip1.SetToolTip(this.StatCloseButton, resources.GetString("StatCloseButton.ToolTip"));
+            this.StatCloseButton.Click += new System.EventHandler(this.StatCloseButton_Click);
             // 
             // ImageListViewContextMenuStrip
             // 
@@ -1535,6 +1537,7 @@ namespace RalroVo {
             resources.ApplyResources(this.StatAutoMarkLinkLabel, "StatAutoMarkLinkLabel");
             this.StatAutoMarkLinkLabel.Name = "StatAutoMarkLinkLabel";
             this.StatAutoMarkLinkLabel.TabStop = true;
+            this.StatAutoMarkLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.StatAutoMarkLinkLabel_LinkClicked);
             // 
             // StatCompSelButton
             // 
@@ -1543,6 +1546,7 @@ namespace RalroVo {
             this.StatCompSelButton.Image = global::RalroVo.Properties.Resources.chevron_down_8;
             this.StatCompSelButton.Name = "StatCompSelButton";
             this.StatCompSelButton.UseVisualStyleBackColor = true;
+            this.StatCompSelButton.Click += new System.EventHandler(this.StatCompSelButton_Click);
             // 
             // StatTagLinkLabel
             // 
@@ -1550,6 +1554,7 @@ namespace RalroVo {
             this.StatTagLinkLabel.Name = "StatTagLinkLabel";
             this.StatTagLinkLabel.TabStop = true;
             this.StatTagLinkLabel.Tag = "0";
+            this.StatTagLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.StatTagLinkLabel_LinkClicked);
             // 
             // StatCompChart
             // 
@@ -1585,6 +1590,7 @@ namespace RalroVo {
             resources.GetString("StatSelectorComboBox.Items1"),
             resources.GetString("StatSelectorComboBox.Items2")});
             this.StatSelectorComboBox.Name = "StatSelectorComboBox";
+            this.StatSelectorComboBox.SelectedIndexChanged += new System.EventHandler(this.StatSelectorComboBox_SelectedIndexChanged);
             // 
             // panel3
             // 

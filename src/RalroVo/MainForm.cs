@@ -371,6 +371,8 @@ namespace RalroVo {
                     // current one.
                     ImageListAdaptor.SetExifRotate(AppObject.searchSave.IsExifAutoRotate);
                 }
+                if (eventType == OnFinishEventEnum.Scan || eventType == OnFinishEventEnum.OpenDB)
+                    RefreshStatPage();
                 RefreshStat();
             }
             else

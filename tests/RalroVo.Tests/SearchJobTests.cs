@@ -16,11 +16,11 @@ namespace RalroVo.Tests
         }
 
         /// <summary>
-        /// Runs Search > New... over a generated folder and waits for the list.
+        /// Runs Search > New... over a folder, the generated search tree by default, and waits for the list.
         /// </summary>
-        public static MainForm SearchThroughMainForm(out string dir)
+        public static MainForm SearchThroughMainForm(out string dir, string folder = null)
         {
-            string folder = TestData.SearchTree();
+            folder = folder ?? TestData.SearchTree();
             MainForm form = MainFormTests.Start(d =>
             {
                 SearchForm searchForm = d as SearchForm;

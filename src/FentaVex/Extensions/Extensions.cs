@@ -18,7 +18,7 @@ namespace FentaVex.Extensions
     public static class ControlExtensions
     {
         /// <summary>
-        /// Centres the control in its parent's client area.
+        /// Centres the control horizontally in its parent's client area; its top stays.
         /// </summary>
         public static void Centerize(this Control control)
         {
@@ -27,7 +27,6 @@ namespace FentaVex.Extensions
                 return;
             }
             control.Left = (control.Parent.ClientSize.Width - control.Width) / 2;
-            control.Top = (control.Parent.ClientSize.Height - control.Height) / 2;
         }
     }
 }

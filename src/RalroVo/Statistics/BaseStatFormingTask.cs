@@ -19,7 +19,7 @@ namespace RalroVo.Statistics
         public bool isFullPath;
 
         /// <summary>
-        /// Maps a lookup key (lower-cased folder path ending in a backslash, or lower-cased
+        /// Maps a lookup key (lower-cased folder path ending in a separator, or lower-cased
         /// extension with its dot) to its node, so each key gets exactly one node.
         /// </summary>
         public Dictionary<string, StatTreeNode> propMapperDict = new Dictionary<string, StatTreeNode>();
@@ -112,16 +112,16 @@ namespace RalroVo.Statistics
         /// <summary>
         /// get parent node.
         /// </summary>
-        /// <param name="fon">full folder path with backslash</param>
+        /// <param name="fon">full folder path with separator</param>
         /// <returns></returns>
         public StatTreeNode GetParentNode(string fon)
         {
             // get parent of
-            string parentFolder = Path.GetFullPath(Path.Combine(fon, @"..\"));
-            // append a backslash
-            if (parentFolder.Length > 0 && parentFolder[parentFolder.Length - 1] != '\\')
+            string parentFolder = Path.GetFullPath(Path.Combine(fon, ".."));
+            // append a separator
+            if (parentFolder.Length > 0 && parentFolder[parentFolder.Length - 1] != Path.DirectorySeparatorChar)
             {
-                parentFolder = parentFolder + @"\";
+                parentFolder = parentFolder + Path.DirectorySeparatorChar;
             }
 
             if (propMapperDict.ContainsKey(parentFolder))
@@ -145,10 +145,10 @@ namespace RalroVo.Statistics
 
             string folderName = Path.GetDirectoryName(rec.name);
 
-            // append a \ to folderName if it's not end with \
-            if (folderName.Length > 0 && folderName[folderName.Length - 1] != '\\')
+            // append a separator to folderName if it does not end with one
+            if (folderName.Length > 0 && folderName[folderName.Length - 1] != Path.DirectorySeparatorChar)
             {
-               folderName = folderName + @"\";
+               folderName = folderName + Path.DirectorySeparatorChar;
             }
             folderName = folderName.ToLower();
 
@@ -165,14 +165,14 @@ namespace RalroVo.Statistics
                 var parentNode = (StatTreeNode)null;
 
                 // Starts from the parent, because Path.GetDirectoryName on a path ending in a
-                // backslash returns that same folder without the slash.
+                // separator returns that same folder without the slash.
                 var findPath =  Path.GetDirectoryName(folderName);
 
                 //// find the only existed folder
                 while (findPath != rootPath)
                 {
-                   // append \ to path
-                   if (findPath.Length > 0 && findPath[findPath.Length - 1] != '\\') { findPath = findPath + @"\"; }
+                   // append a separator to path
+                   if (findPath.Length > 0 && findPath[findPath.Length - 1] != Path.DirectorySeparatorChar) { findPath = findPath + Path.DirectorySeparatorChar; }
 
                    if (propMapperDict.ContainsKey(findPath))
                    {
@@ -182,7 +182,7 @@ namespace RalroVo.Statistics
                    else
                    {
                       folderNames.Insert(0, findPath);
-                      findPath = Path.GetFullPath(Path.Combine(findPath, @"..\"));
+                      findPath = Path.GetFullPath(Path.Combine(findPath, ".."));
                    }
                 }
 
