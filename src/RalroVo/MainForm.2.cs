@@ -604,9 +604,6 @@ namespace RalroVo
                 RefreshStatTree();
                 return;
             }
-            if (statComparator == null)
-                return;
-
             statComparator.Calculate(AppObject.duplicateGroupsFiltered);
             var points = StatCompChart.Series["Data"].Points;
             points.DataBindXY(statComparator.GetChartTitles(), statComparator.GetChartValues());
@@ -618,8 +615,6 @@ namespace RalroVo
 
         private void StatAutoMarkLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (statComparator == null)
-                return;
             // Deleted items are never marked, as with Auto Mark.
             foreach (ImageListViewItem item in imageListView.Items)
             {
@@ -635,16 +630,10 @@ namespace RalroVo
         /// </summary>
         private void StatTagLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (statComparator == null)
-                return;
             imgLvRenderer.IsShowHighlight = true;
             imgLvRenderer.TagImage = statComparator.GetTagImage();
-            foreach (var rec in AppObject.duplicateGroupsFiltered.GetAllRecords())
-            {
-                rec.LinkedObjectDict.Remove("highlight");
-                if (statComparator.MatchedSet.Contains(rec))
-                    rec.LinkedObjectDict.Add("highlight", new RecordHighlighter { IsHighlighted = true });
-            }
+            TFileRecord firstMatch;
+            HighlightRecords(statComparator.MatchedSet.Contains, out firstMatch);
             imageListView.Refresh();
         }
 
@@ -872,36 +861,8 @@ namespace RalroVo
 
             var filter = FindFilter;
 
-            int count = 0;
-            foreach (var group in AppObject.duplicateGroupsFiltered.groupList)
-            {
-                foreach (var rec in group.Members)
-                {
-                    // Hidden records are skipped, so they are neither highlighted nor counted.
-                    if (!rec.isVisible)
-                        continue;
-
-                    // Remove highlight initialization
-                    if (rec.LinkedObjectDict.ContainsKey("highlight"))
-                        rec.LinkedObjectDict.Remove("highlight");
-
-
-                    // With an empty FilterText nothing is highlighted and the count stays at 0.
-                    if (!string.IsNullOrEmpty(FilterText) && filter.IsMatch(rec))
-                    {
-                        // The view scrolls to the first match in group order.
-                        if (count == 0)
-                        {
-                            scrollToRec = rec;
-                        }
-                        count++;
-                            
-                        var f = new RecordHighlighter();
-                        f.IsHighlighted = true;
-                        rec.LinkedObjectDict.Add("highlight", f);
-                    }
-                }
-            }
+            // With an empty FilterText nothing is highlighted and the count stays at 0.
+            int count = HighlightRecords(rec => !string.IsNullOrEmpty(FilterText) && filter.IsMatch(rec), out scrollToRec);
             FindCountLabel.Text = count.ToString();
 
             if (scrollToRec != null)
@@ -921,6 +882,45 @@ namespace RalroVo
             imageListView.Refresh();
 
             imageListView.Focus();
+        }
+
+        /// <summary>
+        /// Highlights the visible records of the filtered groups that isMatch accepts and clears the
+        /// highlight of the others. Returns how many matched; scrollToRec is the first of them.
+        /// </summary>
+        private int HighlightRecords(Func<TFileRecord, bool> isMatch, out TFileRecord scrollToRec)
+        {
+            scrollToRec = null;
+            int count = 0;
+            foreach (var group in AppObject.duplicateGroupsFiltered.groupList)
+            {
+                foreach (var rec in group.Members)
+                {
+                    // Hidden records are skipped, so they are neither highlighted nor counted.
+                    if (!rec.isVisible)
+                        continue;
+
+                    // Remove highlight initialization
+                    if (rec.LinkedObjectDict.ContainsKey("highlight"))
+                        rec.LinkedObjectDict.Remove("highlight");
+
+
+                    if (isMatch(rec))
+                    {
+                        // The view scrolls to the first match in group order.
+                        if (count == 0)
+                        {
+                            scrollToRec = rec;
+                        }
+                        count++;
+                            
+                        var f = new RecordHighlighter();
+                        f.IsHighlighted = true;
+                        rec.LinkedObjectDict.Add("highlight", f);
+                    }
+                }
+            }
+            return count;
         }
         #endregion
         #region SetFilterEnabled 
