@@ -679,7 +679,7 @@ namespace RalroVo
             var node = StatTreeview.SelectedNode as RalroVo.Statistics.StatTreeNode;
             if (node != null)
             {
-                var folderRoot = node.Tag.ToString().ToLower();
+                var folderRoot = node.Tag.ToString();
                 Trace.WriteLine(folderRoot);
 
                 uniqueFinderForm.ShowAndSearch(folderRoot);

@@ -17,8 +17,10 @@ namespace RalroVo.Tests
         [Fact]
         public void FindHighlightsByModeAndNameAndUniqueFinderListsFilesInNoGroup()
         {
-            string dir;
-            MainForm form = SearchJobTests.SearchThroughMainForm(out dir);
+            // The folder's capital letter must reach the unique finder as it is on disk.
+            string dir = Path.Combine(TestImages.NewFolder(), "Pics");
+            Directory.Move(TestData.SearchTree(), dir);
+            MainForm form = SearchJobTests.SearchThroughMainForm(out dir, dir);
             try
             {
                 ApplicationObject ao = MainFormTests.Get<ApplicationObject>(form, "AppObject");
@@ -48,7 +50,9 @@ namespace RalroVo.Tests
                 Assert.Equal(new[] { "a_copy.jpg", "b_small.jpg" }, Highlighted(ao));
 
                 UniqueFinderForm unique = MainFormTests.Get<UniqueFinderForm>(form, "uniqueFinderForm");
-                unique.ShowAndSearch(dir);
+                MainFormTests.Get<ComboBox>(form, "StatSelectorComboBox").SelectedIndex = 0;
+                MainFormTests.Get<TreeView>(form, "StatTreeview").SelectedNode = StatisticsPanelTests.FindNode(form, dir);
+                MainFormTests.Get<ToolStripMenuItem>(form, "findUniqueFilesHereToolStripMenuItem").PerformClick();
                 Assert.Equal(new[] { "c.bmp", "d.png" }, unique.ResultListBox.Items.Cast<string>().Select(Path.GetFileName).OrderBy(n => n));
                 unique.Close();
                 Assert.False(unique.IsDisposed);

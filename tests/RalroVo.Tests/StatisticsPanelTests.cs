@@ -22,11 +22,11 @@ namespace RalroVo.Tests
             return FindNode(form, folder);
         }
 
-        static TreeNode FindNode(MainForm form, string folder)
+        internal static TreeNode FindNode(MainForm form, string folder)
         {
             TreeView tree = MainFormTests.Get<TreeView>(form, "StatTreeview");
             Func<TreeNodeCollection, TreeNode> find = null;
-            string tag = ApplicationObject.Folderize(folder).ToLower();
+            string tag = ApplicationObject.Folderize(folder);
             find = nodes => nodes.Cast<TreeNode>().Select(n => (string)n.Tag == tag ? n : find(n.Nodes)).FirstOrDefault(n => n != null);
             return find(tree.Nodes);
         }

@@ -136,7 +136,7 @@ namespace RalroVo.Statistics
 
         /// <summary>
         /// Hidden records are skipped. Folder keys are lower-cased, so paths that differ only in
-        /// case share one node.
+        /// case share one node; its Tag is the folder as first found on disk.
         /// </summary>
         public override void CategorizeRec(TFileRecord rec)
         {
@@ -150,6 +150,8 @@ namespace RalroVo.Statistics
             {
                folderName = folderName + Path.DirectorySeparatorChar;
             }
+            // The node's Tag keeps the folder as it is on disk; ToLower keeps every length.
+            string diskFolderName = folderName;
             folderName = folderName.ToLower();
 
             // The upward walk stops at the drive root. For "c:\a\b\", the keys gathered are "c:\",
@@ -215,7 +217,7 @@ namespace RalroVo.Statistics
                         parentNode.Nodes.Add(node);
                         propMapperDict.Add(fon, node);
 
-                        node.Tag = fon;
+                        node.Tag = diskFolderName.Substring(0, fon.Length);
 
                         // Counts are set after the node is attached, so the increase propagates up
                         // through Parent.
@@ -261,7 +263,7 @@ namespace RalroVo.Statistics
                 propMapperDict.Add(foldername_lower, node);
 
                 rootNode.Nodes.Add(node);
-                node.Tag = foldername_lower;
+                node.Tag = foldername;
 
                 // '\x1' converts to 1, which sets the count of a new folder node to one.
                 node.ImageCount='\x1';
