@@ -1,6 +1,12 @@
+using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Threading;
 using FentaVex.ImageLibrary;
+using FentaVex.ImageListview.Adaptors;
+using Manina.Windows.Forms;
 using Xunit;
 
 namespace RalroVo.Tests
@@ -48,7 +54,54 @@ namespace RalroVo.Tests
                 Assert.Equal(640, data.imgwidth);
                 Assert.Equal(480, data.imgheight);
                 Assert.Equal(1, db.GetDBVersion());
+                var row = db.GetImageHash("filename", "/x/a.jpg");
+                Assert.Equal(0xF00000000000000FUL, row.Item1);
+                Assert.Equal(77UL, row.Rest.Item1);
                 Assert.False(db.GetImageHashData("filename", "/x/b.jpg").isexist);
+            }
+        }
+
+        [Fact]
+        public void ListAdaptorRebuildsACachedThumbnailSmallerThanTheRequest()
+        {
+            string dir = TestImages.NewFolder();
+            using (DFThumbnailDB db = new DFThumbnailDB(Path.Combine(dir, "thumbs.dfdb")))
+            {
+                DFImageListAdaptor adaptor = new DFImageListAdaptor(null, db, null, new Semaphore(1, 1));
+                ImageListViewItem a = new ImageListViewItem(TestImages.Draw(Path.Combine(dir, "a.png"), 1000, 800, 1, ImageFormat.Png)) { Tag = new TFileRecord() };
+                ImageListViewItem b = new ImageListViewItem(TestImages.Draw(Path.Combine(dir, "b.png"), 1000, 800, 2, ImageFormat.Png)) { Tag = new TFileRecord() };
+                db.SaveThumbnailToDB("b", b.FileName, new Bitmap(512, 410), 512, 512);
+                Assert.Equal(900, adaptor.GetThumbnail(a, new Size(900, 900), UseEmbeddedThumbnails.Auto, true, false).Width);
+                Assert.Equal(900, adaptor.GetThumbnail(b, new Size(900, 900), UseEmbeddedThumbnails.Auto, true, false).Width);
+            }
+        }
+
+        [Fact]
+        public void DuplicatesTrashAndLibraryStoresKeepWhatTheyWereGiven()
+        {
+            string dir = TestImages.NewFolder() + Path.DirectorySeparatorChar;
+            TFileRecord rec = new TFileRecord { id = "1", name = "/x/a.jpg", trashFilename = "/t/1.jpg", hash = 12345, size = 10, md5hash = "abc", imageSize = new Size(4, 3) };
+            bool canceled = false;
+            long prc = 0;
+            DFDuplicatesDB duplicates = new DFDuplicatesDB(dir + "dups.dfdb", false);
+            duplicates.InsertData3(new List<TFileRecord> { rec }, ref canceled, ref prc);
+            Assert.Equal(12345UL, duplicates.LoadData()[0].hash);
+            duplicates.Dispose();
+            using (DFFileTrashDB db = new DFFileTrashDB(dir + "trash.dfdb", false))
+            {
+                db.InsertData(new List<TFileRecord> { rec }, ref canceled, ref prc);
+                rec.size = 20;
+                db.UpdateDb("id", "1", rec);
+                Assert.Equal(20, db.LoadData()[0].size);
+            }
+            using (DFImageLibrary library = new DFImageLibrary(dir))
+                library.AddFiles(new List<string> { TestImages.Draw(dir + "a.png", 10, 10, 1, ImageFormat.Png) });
+            new DFImageLibrary(dir).Dispose();
+            using (SQLiteConnection conn = new SQLiteConnection("Data source=" + dir + "Library.dfdb"))
+            using (SQLiteCommand cmd = new SQLiteCommand("select count(*) from Main", conn))
+            {
+                conn.Open();
+                Assert.Equal(1L, cmd.ExecuteScalar());
             }
         }
     }

@@ -413,7 +413,8 @@ namespace FentaVex.ImageHash
 					
 					int width = (int)FreeImageAPI.FreeImage.GetWidth(dib);
 					int height = (int)FreeImageAPI.FreeImage.GetHeight(dib);
-					dictResult.Add("size", new Size(width, height));
+					if (!dib.IsNull)
+						dictResult.Add("size", new Size(width, height));
 
 					FreeImageAPI.FreeImage.Unload(dib);
 				}

@@ -441,7 +441,11 @@ namespace FentaVex.ImageLibrary
             return rt;
         }
 
-        public Tuple<UInt64,long,DateTime,string,int,int,int,UInt64> GetImageHash(string fieldName, string val)
+        /// <summary>
+        /// An eight-item tuple holds its eighth item in Rest, so rotatedhash is Rest.Item1. Reads
+        /// the row the way GetImageHashData does; exiforientation stays -1 when it is NULL.
+        /// </summary>
+        public Tuple<UInt64,long,DateTime,string,int,int,int,Tuple<UInt64>> GetImageHash(string fieldName, string val)
         {
             UInt64 hash=0;    
             long filesize=0;
@@ -461,11 +465,22 @@ namespace FentaVex.ImageLibrary
                 {
                     while (reader.Read())
                     {
+                        if (!reader.IsDBNull(1))
+                            hash = (UInt64)reader.GetInt64(1);
+                        filesize = reader.GetInt64(2);
+                        modDate = reader.GetDateTime(3);
+                        md5hash = reader.GetString(4);
+                        imgwidth = reader.GetInt32(5);
+                        imgheight = reader.GetInt32(6);
+                        if (!reader.IsDBNull(7))
+                            exifOrientation = reader.GetInt32(7);
+                        if (!reader.IsDBNull(8))
+                            rotatedhash = (UInt64)reader.GetInt64(8);
                     }
                 }
             }
 
-            return new Tuple<UInt64,long,DateTime,string,int,int,int,UInt64>(hash,filesize,modDate,md5hash,imgwidth,imgheight,exifOrientation,rotatedhash);
+            return new Tuple<UInt64,long,DateTime,string,int,int,int,Tuple<UInt64>>(hash,filesize,modDate,md5hash,imgwidth,imgheight,exifOrientation,new Tuple<UInt64>(rotatedhash));
         }
     }
 }

@@ -79,14 +79,14 @@ namespace FentaVex.ImageLibrary
             // Paths are built by plain concatenation, so libPath must end with a directory
             // separator.
             LibraryBasePath = libPath;
-            mThumbnailDB = new DFThumbnailDB(libPath + "Thumbnails.dfdb",true);
+            mThumbnailDB = new DFThumbnailDB(libPath + "Thumbnails.dfdb",false);
             ThumbnailDB = mThumbnailDB;
             
 
             mDBFilename = libPath + "Library.dfdb";
-            // Passing true means every construction deletes any existing Library.dfdb and starts
-            // with empty Main and Folder tables.
-            mLibraryDbConn = SetupDb(mDBFilename, true);
+            // An existing Library.dfdb is opened as it is; a new one gets empty Main and Folder
+            // tables.
+            mLibraryDbConn = SetupDb(mDBFilename, false);
         }
 
         void ExecuteSQLCommandNonQuery(System.Data.Common.DbConnection conn, string cmd)

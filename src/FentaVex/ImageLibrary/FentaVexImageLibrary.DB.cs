@@ -116,7 +116,7 @@ namespace FentaVex.ImageLibrary
                         fr.mdate = Convert.ToDateTime(data["mdate"]);
                         fr.cdate = Convert.ToDateTime(data["cdate"]);
                         fr.gid = Convert.ToInt32(data["gid"]);
-                        fr.hash = Convert.ToUInt64(data["filesize"]);
+                        fr.hash = Convert.ToUInt64(data["hash"]);
                         // isdeleted is stored as a number, so it is read as a byte before the
                         // conversion to bool. Zero means false.
                         fr.isDeleted = Convert.ToBoolean(Convert.ToByte(data["isdeleted"]));
@@ -553,11 +553,10 @@ namespace FentaVex.ImageLibrary
         {
             using (SQLiteCommand cmd = new SQLiteCommand(mDbConnection))
             {
-                cmd.CommandText = string.Format("update data set hash=@hash,filesize=@filesize,moddate=@moddate,md5hash=@md5hash where {0}=@val", fieldName);
-                cmd.Parameters.Add("@hash", DbType.UInt64).Value = item.hash;
+                cmd.CommandText = string.Format("update data set filesize=@filesize,imagewidth=@imagewidth,imageheight=@imageheight where {0}=@val", fieldName);
                 cmd.Parameters.Add("@filesize", DbType.Int64).Value = item.size;
-                cmd.Parameters.Add("@moddate", DbType.DateTime).Value = item.mdate;
-                cmd.Parameters.Add("@md5hash", DbType.String).Value = item.md5hash;
+                cmd.Parameters.Add("@imagewidth", DbType.Int32).Value = item.imageSize.Width;
+                cmd.Parameters.Add("@imageheight", DbType.Int32).Value = item.imageSize.Height;
                 cmd.Parameters.Add("@val", DbType.String).Value = val;
 
                 cmd.ExecuteNonQuery();

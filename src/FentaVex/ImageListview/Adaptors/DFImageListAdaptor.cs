@@ -150,8 +150,10 @@ namespace FentaVex.ImageListview.Adaptors
                     Bitmap thumbBmp = FreeImage.GetBitmap(tcacheThumbnnailDib);
                     string guid = Guid.NewGuid().ToString();
                     // The save runs on a background task, so the bitmap is handed to it and is not
-                    // disposed here. Each call stores the entry under a new GUID.
-                    Task.Factory.StartNew(() => dfThumbnailDB.SaveThumbnailToDB(guid, fn, thumbBmp, maxThumbnailSize, maxThumbnailSize));
+                    // disposed here. Each call stores the entry under a new GUID, with the cache
+                    // size that the bitmap was made at.
+                    int cacheSize = maxThumbnailSize;
+                    Task.Factory.StartNew(() => dfThumbnailDB.SaveThumbnailToDB(guid, fn, thumbBmp, cacheSize, cacheSize));
                     FreeImage.Unload(tcacheThumbnnailDib);
                 }
                 sw.Stop();
@@ -205,11 +207,11 @@ namespace FentaVex.ImageListview.Adaptors
                 thumbnail = dfThumbnailDB.GetThumbnailFromDb("filename", e.Item.FileName);
                 if (thumbnail != null)
                 {
-                    // A cached thumbnail is reused only when the cache size is at least the
+                    // A cached thumbnail is reused only when its longer side is at least the
                     // requested size. The copy is scaled down to the requested size and then
                     // released. A cached thumbnail that is too small is deleted and rebuilt from
                     // the file.
-                    if (this.maxThumbnailSize >= maxsize)
+                    if (Math.Max(thumbnail.Width, thumbnail.Height) >= maxsize)
                     {
                         FIBITMAP fiBitma1 = new FIBITMAP();
                         FIBITMAP thumbnailFib = new FIBITMAP();
@@ -224,6 +226,7 @@ namespace FentaVex.ImageListview.Adaptors
                     }
                     else
                     {
+                        thumbnail.Dispose();
                         dfThumbnailDB.DeleteFromDb("filename", e.Item.FileName);
                     }
                 }
@@ -264,7 +267,8 @@ namespace FentaVex.ImageListview.Adaptors
                     {
                         Bitmap thumbBmp = FreeImage.GetBitmap(tcacheThumbnnailDib);
                         string guid = e.Item.Guid.ToString();
-                        Task.Factory.StartNew(() => dfThumbnailDB.SaveThumbnailToDB(guid, e.Item.FileName, thumbBmp, maxThumbnailSize, maxThumbnailSize));
+                        int cacheSize = maxThumbnailSize;
+                        Task.Factory.StartNew(() => dfThumbnailDB.SaveThumbnailToDB(guid, e.Item.FileName, thumbBmp, cacheSize, cacheSize));
                     }
                     FreeImage.Unload(tcacheThumbnnailDib);
                 }
@@ -345,6 +349,7 @@ namespace FentaVex.ImageListview.Adaptors
                     // after it.
                     db.SaveThumbnailToDB(guid, e.Item.FileName, thumbBmp, maxThumbnailSize, maxThumbnailSize);
                     thumbBmp.Dispose();
+                    e.Image.Dispose();
                     FreeImage.Unload(tcacheThumbnnailDib);
                 }
             }

@@ -181,9 +181,6 @@ namespace FentaVex.ImageListview.Renderers
             markerBrush.Dispose();
         }
 
-        /// <summary>
-        /// The badge outline pen is never disposed here.
-        /// </summary>
         private void mDrawFileType(Graphics g, Rectangle bounds)
         {
             SolidBrush fillBrush = new SolidBrush(Color.White);
@@ -191,6 +188,7 @@ namespace FentaVex.ImageListview.Renderers
             g.FillRoundedRectangle(fillBrush, bounds, 2);
             g.DrawRoundedRectangle(drawPen, bounds, 2);
             fillBrush.Dispose();
+            drawPen.Dispose();
         }
 
         /// <summary>
@@ -341,14 +339,15 @@ namespace FentaVex.ImageListview.Renderers
                     if (rec.isDeleted)
                     {
                         // Deleted items are faded with a half-transparent white fill and then
-                        // crossed with two red lines, inset 10 pixels. These pens and brushes are
-                        // not disposed.
+                        // crossed with two red lines, inset 10 pixels.
                         bgFillBrush = new SolidBrush(Color.FromArgb(128, 255, 255, 255));
                         g.FillRectangle(bgFillBrush, bounds);
                         Pen redBoard = new Pen(Color.FromArgb(128, 255, 0, 0), 10);
                         Rectangle inner = Rectangle.Inflate(bounds, -10, -10);
                         g.DrawLine(redBoard, inner.Left, inner.Top, inner.Right, inner.Bottom);
                         g.DrawLine(redBoard, inner.Left, inner.Bottom, inner.Right, inner.Top);
+                        bgFillBrush.Dispose();
+                        redBoard.Dispose();
                     }
 
 
@@ -362,6 +361,7 @@ namespace FentaVex.ImageListview.Renderers
                         int height = (bounds.Bottom - bounds.Top) / 2 + bounds.Top;
                         Pen bgPen = new Pen(Color.FromArgb(100, 255, 0, 0), 2);
                         g.DrawLine(bgPen, bounds.Left, height, bounds.Right, height);
+                        bgPen.Dispose();
                     }
                 }
                 

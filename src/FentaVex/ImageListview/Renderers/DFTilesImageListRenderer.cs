@@ -20,10 +20,9 @@ namespace FentaVex.ImageListview.Renderers
         public override void DrawGroupHeader(Graphics g, ImageListView.ImageListViewGroup group, string name, Rectangle bounds)
         {
             bounds.Inflate(0, -4);
-            // Round-tripping through ToArgb keeps the value alpha-less, so the gradient's top
-            // colour is fully transparent and only the black end shows. The header text is drawn
+            // The gradient runs from an opaque orange at the top to black. The header text is drawn
             // in black.
-            Brush groupBackground = new LinearGradientBrush(bounds, Color.FromArgb(Color.FromArgb(11555328).ToArgb()), Color.Black, LinearGradientMode.Vertical);
+            Brush groupBackground = new LinearGradientBrush(bounds, Color.FromArgb(255, Color.FromArgb(11555328)), Color.Black, LinearGradientMode.Vertical);
             g.FillRectangle(groupBackground, bounds);
             groupBackground.Dispose();
             if (bounds.Width > 4)
