@@ -130,7 +130,7 @@ namespace RalroVo
             // The area is used only for ordering. A 4000x3000 image gives 12000000, which is
             // larger than 3000x4000 is not; the two are equal, so turning an image does not change
             // its rank.
-            return size.Width * size.Height;
+            return (long)size.Width * size.Height;
         }
 
         /// <summary>

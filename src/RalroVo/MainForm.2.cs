@@ -411,7 +411,7 @@ namespace RalroVo
             var listToWrite = new List<string>();
             foreach (var group in AppObject.duplicateGroupsFiltered.groupList)
                 foreach (var rec in group.Members)
-                    listToWrite.Add(string.Format("{0}", new object[] { rec.name, rec.vgid, rec.isDeleted, rec.isAutoRemovedNoDup }));
+                    listToWrite.Add(string.Format("{0}\t{1}\t{2}\t{3}", new object[] { rec.name, rec.vgid, rec.isDeleted, rec.isAutoRemovedNoDup }));
             File.WriteAllLines(Path.Combine(AppObject.AppDataFolder, "test-groups.txt"), listToWrite);
 
             // imageListView
@@ -444,8 +444,8 @@ namespace RalroVo
 
         private void exportToTextToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var fn = @"e:\duplicates.txt";
-            using (StreamWriter sw = System.IO.File.AppendText(fn))
+            var fn = Path.Combine(AppObject.AppDataFolder, "duplicates.txt");
+            using (StreamWriter sw = System.IO.File.CreateText(fn))
             {
                 foreach (var rec in AppObject.duplicateGroups.GetAllRecords())
                 {

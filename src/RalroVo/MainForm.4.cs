@@ -831,9 +831,9 @@ namespace RalroVo
                         fileRecList.Clear();
                         // This item opens the next group. Deleted items are never added, so they
                         // are never auto-checked.
+                        IsSelected = item.Selected;
                         if (!fileRec.isDeleted)
                         {
-                            IsSelected = item.Selected;
                             itemList.Add(item);
                             fileRecList.Add((TFileRecord)item.Tag);
                         }

@@ -423,9 +423,7 @@ namespace RalroVo {
             po.MaxDegreeOfParallelism = AppObject.searchParameter.GetDegreeOfParallelism();
             Parallel.ForEach(G1, po, (str) => {
                 ImageListAdaptor.CacheThumbnail(str, new System.Drawing.Size(512, 512));
-                // ++ on a shared property is not atomic across the parallel workers, so this count
-                // can end up lower than the number of files.
-                searchStatus.ProgressValue++;
+                System.Threading.Interlocked.Increment(ref searchStatus.ProgressValue);
             });
         }
 

@@ -35,7 +35,7 @@ namespace RalroVo {
     }
 
     private void NotifyForm_Shown(object sender, EventArgs e) {
-      this.Opacity = 100;
+      this.Opacity = 1;
       this.FadeTimer.Interval = 1500;
       this.FadeTimer.Enabled = true;
     }
@@ -45,7 +45,7 @@ namespace RalroVo {
         this.isFirst = false;
       }
       if (this.Opacity > 0) {
-        this.Opacity -= 10;
+        this.Opacity -= 0.1;
       } else {
         ((Timer)sender).Enabled = false;
         this.Close();

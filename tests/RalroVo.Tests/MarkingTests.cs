@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Manina.Windows.Forms;
+using RalroVo.Filter;
 using Xunit;
 
 namespace RalroVo.Tests
@@ -52,6 +53,30 @@ namespace RalroVo.Tests
                 ClickAndMark(form, MainFormTests.Get<ToolStripMenuItem>(form, "sameFormatToolStripMenuItem"));
                 Assert.Contains("b_small.jpg", Checked(list));
                 Assert.DoesNotContain("b.png", Checked(list));
+
+                // In the selected-groups scope, a group whose first item is deleted does not take
+                // the selection of the group before it.
+                ApplicationObject ao = MainFormTests.Get<ApplicationObject>(form, "AppObject");
+                ao.searchStatus.isFinished = false;
+                MainFormTests.Get<ToolStripMenuItem>(form, "folderToolStripMenuItem").PerformClick();
+                MainFormTests.Pump(() => ao.searchStatus.isFinished && list.Items.Count == 5);
+                foreach (ImageListViewItem item in list.Items)
+                {
+                    item.Checked = false;
+                    item.Selected = item.FileName.EndsWith("b.png");
+                }
+                ((TFileRecord)list.Items.First(i => i.FileName.EndsWith("a.jpg")).Tag).isDeleted = true;
+                ao.autoMarkParameter.AutoMarkScopeOption = AutoMarkScopeOptionEnum.SelectedGroups;
+                ClickAndMark(form, MainFormTests.Get<ToolStripButton>(form, "AutoMarkButton"));
+                Assert.Equal(new[] { "b_small.jpg" }, Checked(list));
+
+                // A folder rule's editor given a "starts with" rule and then an "is" rule keeps
+                // the second one as "is".
+                FolderFilterControl editor = new FolderFilterControl();
+                editor.SetFilter((StringFilter)BaseFilter.CreateFilterFromFilterStr("FolderFilter>starts with>/p"));
+                StringFilter plain = (StringFilter)BaseFilter.CreateFilterFromFilterStr("FolderFilter>is>/p");
+                editor.SetFilter(plain);
+                Assert.Equal("is", plain.UIFilterMatchModeStr);
             }
             finally
             {

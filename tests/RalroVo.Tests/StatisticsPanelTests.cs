@@ -129,6 +129,15 @@ namespace RalroVo.Tests
                 var nested = (StatTreeNode)FindNode(form, Path.Combine(dir, "nested"));
                 Assert.Equal(2u, nested.ImageCount);
                 Assert.Single(nested.Nodes);
+
+                // A picture right in the drive root is counted on the root's node.
+                TDuplicateGroup group = new TDuplicateGroup();
+                group.Members.Add(new TFileRecord { name = Path.GetPathRoot(dir) + "a.jpg" });
+                TDuplicateGroups groups = new TDuplicateGroups();
+                groups.groupList.Add(group);
+                FolderStatFormingTask task = new FolderStatFormingTask(groups);
+                task.ClusterStats();
+                Assert.Equal(1u, task.propMapperDict[Path.GetPathRoot(dir)].ImageCount);
             }
             finally
             {

@@ -69,6 +69,7 @@ namespace RalroVo.Filter
 
                 if (showSubFolderOption == false)
                 {
+                    this.SubFolderCheckBox.Checked = false;
                     this.FilterMatchModeComboBox.Text = filter.UIFilterMatchModeStr;
                 }
                 else

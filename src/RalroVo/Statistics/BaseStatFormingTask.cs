@@ -167,8 +167,9 @@ namespace RalroVo.Statistics
                 var parentNode = (StatTreeNode)null;
 
                 // Starts from the parent, because Path.GetDirectoryName on a path ending in a
-                // separator returns that same folder without the slash.
-                var findPath =  Path.GetDirectoryName(folderName);
+                // separator returns that same folder without the slash. A drive root has none, so
+                // it starts and stops at the root.
+                var findPath =  Path.GetDirectoryName(folderName) ?? rootPath;
 
                 //// find the only existed folder
                 while (findPath != rootPath)
