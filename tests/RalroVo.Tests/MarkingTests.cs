@@ -56,17 +56,14 @@ namespace RalroVo.Tests
 
                 // In the selected-groups scope, a group whose first item is deleted does not take
                 // the selection of the group before it.
-                ApplicationObject ao = MainFormTests.Get<ApplicationObject>(form, "AppObject");
-                ao.searchStatus.isFinished = false;
-                MainFormTests.Get<ToolStripMenuItem>(form, "folderToolStripMenuItem").PerformClick();
-                MainFormTests.Pump(() => ao.searchStatus.isFinished && list.Items.Count == 5);
+                Assert.Equal(5, StatisticsPanelTests.Filtered(form, MainFormTests.Get<ToolStripMenuItem>(form, "folderToolStripMenuItem").PerformClick).Length);
                 foreach (ImageListViewItem item in list.Items)
                 {
                     item.Checked = false;
                     item.Selected = item.FileName.EndsWith("b.png");
                 }
                 ((TFileRecord)list.Items.First(i => i.FileName.EndsWith("a.jpg")).Tag).isDeleted = true;
-                ao.autoMarkParameter.AutoMarkScopeOption = AutoMarkScopeOptionEnum.SelectedGroups;
+                MainFormTests.Get<ApplicationObject>(form, "AppObject").autoMarkParameter.AutoMarkScopeOption = AutoMarkScopeOptionEnum.SelectedGroups;
                 ClickAndMark(form, MainFormTests.Get<ToolStripButton>(form, "AutoMarkButton"));
                 Assert.Equal(new[] { "b_small.jpg" }, Checked(list));
 

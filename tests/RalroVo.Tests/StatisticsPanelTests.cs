@@ -34,7 +34,7 @@ namespace RalroVo.Tests
         /// <summary>
         /// Runs a filter action and waits until the list is rebuilt.
         /// </summary>
-        static string[] Filtered(MainForm form, Action action)
+        internal static string[] Filtered(MainForm form, Action action)
         {
             ApplicationObject ao = MainFormTests.Get<ApplicationObject>(form, "AppObject");
             ToolStripDropDownButton view = MainFormTests.Get<ToolStripDropDownButton>(form, "ViewDropDownButton");
