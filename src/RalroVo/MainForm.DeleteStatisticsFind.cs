@@ -1064,7 +1064,7 @@ namespace RalroVo
             var item = e.Item;
             // The cast to object compares the reference directly and avoids any overloaded
             // equality operator.
-            if ((object)item != null)
+            if (item != null)
             {
                 // Items whose files are already deleted are not opened.
                 if (File.Exists(item.FileName))

@@ -36,7 +36,7 @@ namespace RalroVo
             {
                 if (FentaVex.Controls.FolderChooser.IsWin7OrLater())
                 {
-                    toolStrip1.Renderer = (ToolStripRenderer)new CustomToolStripProfessionalRenderer();
+                    toolStrip1.Renderer = new CustomToolStripProfessionalRenderer();
                 }
 
 

@@ -265,7 +265,7 @@ namespace RalroVo {
             {
                 ImageListViewItem imgLvItem = new ImageListViewItem(record.name);
                 imgLvItem.GroupID = groupNumber;
-                imgLvItem.Tag = (TFileRecord)record;
+                imgLvItem.Tag = record;
                 imgLvItem.VGroupID = record.vgid;
                 // Removing before adding keeps one "imagelistviewitem" entry per record. Without
                 // it, Dictionary.Add would throw when a record is listed a second time.
@@ -284,7 +284,7 @@ namespace RalroVo {
         public void OnDuplicateFoundThreadHandler(TFileRecord record, int groupNumber) {
             ImageListViewItem imgLvItem = new ImageListViewItem(record.name);
             imgLvItem.GroupID = groupNumber;
-            imgLvItem.Tag = (TFileRecord)record;
+            imgLvItem.Tag = record;
             if (record.LinkedObjectDict.ContainsKey("imagelistviewitem"))
             {
                 record.LinkedObjectDict.Remove("imagelistviewitem");

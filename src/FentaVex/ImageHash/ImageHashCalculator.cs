@@ -198,7 +198,7 @@ namespace FentaVex.ImageHash
 					for (v = 0; v < 32; v++) {
 						// Input must be a 32x32 block of 8-bit pixels with stride 32, 1024 bytes
 						// in total.
-						float yy = (float)sptr[32*v+x];
+						float yy = sptr[32*v+x];
 						e1[x, y] +=  ptr_matrix[v, y] * yy;
 					}
 				}

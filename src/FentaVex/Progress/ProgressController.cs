@@ -226,7 +226,7 @@ namespace FentaVex.Progress
                     return mCurrentPercentageStart;
                 }
 
-                return mCurrentPercentageStart + (int)((float)ProgressValue/(float)TotalCount * progressPartitionList[mCurrentProgressPos].percentage);
+                return mCurrentPercentageStart + (int)((float)ProgressValue/TotalCount * progressPartitionList[mCurrentProgressPos].percentage);
             }
         }
 

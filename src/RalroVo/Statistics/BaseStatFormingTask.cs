@@ -203,7 +203,7 @@ namespace RalroVo.Statistics
                 // count and size.
                 for (int i = 0; i < folderNames.Count; i++)
                 {
-                    var fon = (string)folderNames[i];
+                    var fon = folderNames[i];
                     if (!propMapperDict.ContainsKey(fon))
                     {
                         parentNode = this.GetParentNode(fon);
