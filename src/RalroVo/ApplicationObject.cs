@@ -351,7 +351,7 @@ namespace RalroVo
                     DFImageHashDB.dbData cached = hashDB.GetImageHashData("filename", rec.name);
                     rec.tempObjs.isDBRecExists = cached.isexist;
                     ulong hash = sp.IsAutoRotateExif ? cached.rotatedhash : cached.hash;
-                    if (cached.isexist && hash != 0 && cached.fz == rec.size && Math.Abs((cached.mdate - rec.mdate).TotalSeconds) < 1)
+                    if (cached.isexist && hash != 0 && cached.filesize == rec.size && Math.Abs((cached.mdate - rec.mdate).TotalSeconds) < 1)
                     {
                         rec.hash = hash;
                         rec.md5hash = cached.md5hash ?? "";

@@ -7,7 +7,7 @@ namespace RalroVo
 {
     public class FilterForm : System.Windows.Forms.Form
     {
-        private ApplicationObject PDObject;
+        private ApplicationObject AppObject;
         
         private IContainer components;
         private TrackBar SimilarityTrackbar;
@@ -20,7 +20,7 @@ namespace RalroVo
         public FilterForm(ApplicationObject appObj)
         {
             InitializeComponent();
-            PDObject = appObj;
+            AppObject = appObj;
         }
 
         private void OkButton_Click(object sender, EventArgs e)
@@ -28,8 +28,8 @@ namespace RalroVo
             // Maps trackbar values 1..5 to thresholds 8, 6, 4, 2, 0. For example, value 3 gives
             // 8-(2*2)=4, so a higher setting stores a smaller threshold.
             int threshold = 8-((SimilarityTrackbar.Value-1)*2);
-            PDObject.filterParameter.IsDisplayFileCopiesOnly = FileCopiesOnlyCK.Checked;
-            PDObject.filterParameter.HashThreshold = threshold;
+            AppObject.filterParameter.IsDisplayFileCopiesOnly = FileCopiesOnlyCK.Checked;
+            AppObject.filterParameter.HashThreshold = threshold;
             this.DialogResult = DialogResult.OK;
         }
 
@@ -43,10 +43,10 @@ namespace RalroVo
             // This is the inverse of the mapping in OkButton_Click: 4 gives 3. An odd threshold
             // rounds down, so 5 gives (3/2)+1=2. A threshold of 10 gives 0, which is outside the
             // trackbar's 1..5 range, and the assignment throws.
-            SimilarityTrackbar.Value = ((8 - PDObject.filterParameter.HashThreshold) / 2) + 1;
+            SimilarityTrackbar.Value = ((8 - AppObject.filterParameter.HashThreshold) / 2) + 1;
             // CheckedChanged fires only when the value changes. The designer default is unchecked,
             // so only a saved true hides the group and shrinks the dialog.
-            FileCopiesOnlyCK.Checked = PDObject.filterParameter.IsDisplayFileCopiesOnly;
+            FileCopiesOnlyCK.Checked = AppObject.filterParameter.IsDisplayFileCopiesOnly;
         }
 
         private void FileCopiesOnlyCK_CheckedChanged(object sender, EventArgs e)

@@ -99,13 +99,13 @@ namespace RalroVo
                         {
                             prc += 1;
 
-                            TFileRecord tdod = new TFileRecord();
-                            tdod.name = fn;
-                            tdod.size = fi.Length;
-                            tdod.cdate = fi.CreationTime;
-                            tdod.mdate = fi.LastWriteTime;
+                            TFileRecord fileRecord = new TFileRecord();
+                            fileRecord.name = fn;
+                            fileRecord.size = fi.Length;
+                            fileRecord.cdate = fi.CreationTime;
+                            fileRecord.mdate = fi.LastWriteTime;
 
-                            originalFileList.Add(tdod);
+                            originalFileList.Add(fileRecord);
 
                             if (searchStat != null)
                                 searchStat.SearchTotalImage++;
@@ -200,24 +200,24 @@ namespace RalroVo
                         {
                             prc += 1;
 
-                            TFileRecord tdod = new TFileRecord();
-                            tdod.name = fn;
-                            tdod.size = fi.Length;
-                            tdod.cdate = fi.CreationTime;
-                            tdod.mdate = fi.LastWriteTime;
+                            TFileRecord fileRecord = new TFileRecord();
+                            fileRecord.name = fn;
+                            fileRecord.size = fi.Length;
+                            fileRecord.cdate = fi.CreationTime;
+                            fileRecord.mdate = fi.LastWriteTime;
 
                             // Example: files of 2048, 4096 and 2048 bytes give two keys, with the
                             // 2048 list holding two records.
-                            if (!fileDict.ContainsKey(tdod.size))
+                            if (!fileDict.ContainsKey(fileRecord.size))
                             {
-                                List<TFileRecord> ltdod = new List<TFileRecord>();
-                                ltdod.Add(tdod);
-                                fileDict.Add(tdod.size, ltdod);
+                                List<TFileRecord> sameSizeFiles = new List<TFileRecord>();
+                                sameSizeFiles.Add(fileRecord);
+                                fileDict.Add(fileRecord.size, sameSizeFiles);
                             }
                             else
                             {
-                                List<TFileRecord> ltdod = fileDict[tdod.size];
-                                ltdod.Add(tdod);
+                                List<TFileRecord> sameSizeFiles = fileDict[fileRecord.size];
+                                sameSizeFiles.Add(fileRecord);
                             }
                         }
                     }

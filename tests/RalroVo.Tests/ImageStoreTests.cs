@@ -50,7 +50,7 @@ namespace RalroVo.Tests
                 Assert.True(data.isexist);
                 Assert.Equal(0xF00000000000000FUL, data.hash);
                 Assert.Equal(77UL, data.rotatedhash);
-                Assert.Equal(1234, data.fz);
+                Assert.Equal(1234, data.filesize);
                 Assert.Equal(640, data.imgwidth);
                 Assert.Equal(480, data.imgheight);
                 Assert.Equal(1, db.GetDBVersion());
@@ -84,7 +84,7 @@ namespace RalroVo.Tests
             bool canceled = false;
             long prc = 0;
             DFDuplicatesDB duplicates = new DFDuplicatesDB(dir + "dups.dfdb", false);
-            duplicates.InsertData3(new List<TFileRecord> { rec }, ref canceled, ref prc);
+            duplicates.InsertData(new List<TFileRecord> { rec }, ref canceled, ref prc);
             Assert.Equal(12345UL, duplicates.LoadData()[0].hash);
             duplicates.Dispose();
             using (DFFileTrashDB db = new DFFileTrashDB(dir + "trash.dfdb", false))

@@ -214,43 +214,43 @@ namespace FentaVex.ImageHash
 				}
 			}
 			
-			float[] ke=new float[64];
+			float[] coefficients=new float[64];
 			int k = 0;
 			
 			// Only the 8x8 low-frequency block from index 1 is kept, skipping the DC row and
 			// column that carry overall brightness.
 			for (x = 1; x < 9; ++x) {
 				for (y = 1; y < 9; ++y) {
-					ke[k] = e2[y,x];
+					coefficients[k] = e2[y,x];
 					k+=1;
 				}
 			}
 			
 			// An unsorted copy is kept so that bit positions follow coefficient order while the
 			// sort finds the median.
-			float[] ke1 = new float[64];
+			float[] unsortedCoefficients = new float[64];
 			for (x = 0; x < 64; ++x) {
-				ke1[x] = ke[x];
+				unsortedCoefficients[x] = coefficients[x];
 			}
 			
 			for (x = 0; x < 64 - 1; ++x) {
 				for (y = x + 1; y < 64; ++y) {
-					if (ke[x] > ke[y]) {
-						float swap = ke[y];
-						ke[y] = ke[x];
-						ke[x] = swap;
+					if (coefficients[x] > coefficients[y]) {
+						float swap = coefficients[y];
+						coefficients[y] = coefficients[x];
+						coefficients[x] = swap;
 					}
 				}
 			}
 			
 			// With 64 values the median is the mean of the 32nd and 33rd sorted entries, so about
 			// half the bits are set.
-			float median = (ke[31] + ke[32]) / 2f;
+			float median = (coefficients[31] + coefficients[32]) / 2f;
 			
 			UInt64 v1 = 1;
             UInt64 result = 0;
             for (x = 0; x < 64; x++) {
-                float dctValue = ke1[x];
+                float dctValue = unsortedCoefficients[x];
                 if (dctValue > median)
                     result |= v1;
                 v1 <<= 1;
@@ -326,19 +326,19 @@ namespace FentaVex.ImageHash
 					bitmap = FreeImage.MakeThumbnail(bitmap2, 48, false);
 					FreeImage.Unload(bitmap2);
 					
-					IntPtr thumbPtr4 = FreeImage.GetBits(bitmap);
+					IntPtr thumbBits = FreeImage.GetBits(bitmap);
 					// matrixSize 1 gives a 1x1 window, so this filter leaves every pixel
 					// unchanged.
-					MedianFilter(thumbPtr4, (int)FreeImage.GetWidth(bitmap), (int)FreeImage.GetHeight(bitmap) ,1 , 0, false);
+					MedianFilter(thumbBits, (int)FreeImage.GetWidth(bitmap), (int)FreeImage.GetHeight(bitmap) ,1 , 0, false);
 					
 					// A JPEG thumbnail is already greyscale from the load flag, so it has one byte
 					// per pixel as GetImageHash needs.
 					bitmap2 = FreeImage.Rescale(bitmap, 32, 32, FREE_IMAGE_FILTER.FILTER_BOX);
 					FreeImage.Unload(bitmap);
 
-					IntPtr thumbPtr2 = FreeImage.GetBits(bitmap2);
+					IntPtr scaledBits = FreeImage.GetBits(bitmap2);
 					
-				h = GetImageHash(thumbPtr2);
+				h = GetImageHash(scaledBits);
 				FreeImage.Unload(bitmap2);
 			} else if(!bitmap.IsNull)
 			{
@@ -346,16 +346,16 @@ namespace FentaVex.ImageHash
 					FreeImage.Unload(bitmap);
 					bitmap = FreeImage.ConvertToGreyscale(bitmap2);
 					FreeImage.Unload(bitmap2);
-					IntPtr thumbPtr4 = FreeImage.GetBits(bitmap);
-					MedianFilter(thumbPtr4, (int)FreeImage.GetWidth(bitmap), (int)FreeImage.GetHeight(bitmap) ,1 , 0, false);
+					IntPtr thumbBits = FreeImage.GetBits(bitmap);
+					MedianFilter(thumbBits, (int)FreeImage.GetWidth(bitmap), (int)FreeImage.GetHeight(bitmap) ,1 , 0, false);
 					
 					// The 32x32 rescale produces the 32-pixel stride GetImageHash reads; with
 					// 8-bit rows of 32 bytes there is no padding.
 					bitmap2 = FreeImage.Rescale(bitmap, 32, 32, FREE_IMAGE_FILTER.FILTER_BOX);
 					FreeImage.Unload(bitmap);
 
-					IntPtr thumbPtr2 = FreeImage.GetBits(bitmap2);
-				h = GetImageHash(thumbPtr2);
+					IntPtr scaledBits = FreeImage.GetBits(bitmap2);
+				h = GetImageHash(scaledBits);
 				FreeImage.Unload(bitmap2);
 			}
 			

@@ -386,12 +386,12 @@ namespace FentaVex.ImageLibrary
         public struct dbData
         {
             public UInt64 hash;
-            public long fz;
+            public long filesize;
             public DateTime mdate;
             public string md5hash;
             public int imgwidth;
             public int imgheight;
-            public sbyte exifor;
+            public sbyte exiforientation;
             public UInt64 rotatedhash;
             public bool isexist;
         }
@@ -425,7 +425,7 @@ namespace FentaVex.ImageLibrary
                         }
                         // The columns from here through imgheight have no NULL check, so a row
                         // with NULL in any of them makes the reader throw.
-                        rt.fz = reader.GetInt64(2);
+                        rt.filesize = reader.GetInt64(2);
                         rt.mdate = reader.GetDateTime(3);
                         rt.md5hash = reader.GetString(4);
                         rt.imgwidth = reader.GetInt32(5);

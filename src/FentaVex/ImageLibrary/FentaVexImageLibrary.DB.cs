@@ -132,7 +132,7 @@ namespace FentaVex.ImageLibrary
             return list;
         }
 
-        public void InsertData3(List<TFileRecord> list, ref bool isCanceled, ref Int64 prc, Int32 maxCom = 1000)
+        public void InsertData(List<TFileRecord> list, ref bool isCanceled, ref Int64 prc, Int32 maxCom = 1000)
         {
             Int32 i = 0;
             Int32 i2 = 0;

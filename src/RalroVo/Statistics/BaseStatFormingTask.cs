@@ -93,7 +93,7 @@ namespace RalroVo.Statistics
     /// </summary>
     public class FolderStatFormingTask : BaseStatFormingTask
     {
-        int dsf = 0;
+        int newFolderCount = 0;
         public FolderStatFormingTask(TDuplicateGroups duplicateGroups)
             : base(duplicateGroups)
         {
@@ -104,7 +104,7 @@ namespace RalroVo.Statistics
             rootNode = new StatTreeNode("All folders");
             // The root stands for every folder: its empty folder filters nothing out.
             rootNode.Tag = "";
-            dsf = 0;
+            newFolderCount = 0;
         }
 
         StatTreeNode OtherNode = null;
@@ -112,12 +112,12 @@ namespace RalroVo.Statistics
         /// <summary>
         /// get parent node.
         /// </summary>
-        /// <param name="fon">full folder path with separator</param>
+        /// <param name="folderPath">full folder path with separator</param>
         /// <returns></returns>
-        public StatTreeNode GetParentNode(string fon)
+        public StatTreeNode GetParentNode(string folderPath)
         {
             // get parent of
-            string parentFolder = Path.GetFullPath(Path.Combine(fon, ".."));
+            string parentFolder = Path.GetFullPath(Path.Combine(folderPath, ".."));
             // append a separator
             if (parentFolder.Length > 0 && parentFolder[parentFolder.Length - 1] != Path.DirectorySeparatorChar)
             {
@@ -203,22 +203,22 @@ namespace RalroVo.Statistics
                 // count and size.
                 for (int i = 0; i < folderNames.Count; i++)
                 {
-                    var fon = folderNames[i];
-                    if (!propMapperDict.ContainsKey(fon))
+                    var folderPath = folderNames[i];
+                    if (!propMapperDict.ContainsKey(folderPath))
                     {
-                        parentNode = this.GetParentNode(fon);
+                        parentNode = this.GetParentNode(folderPath);
                         if (parentNode == null)
                         {
                             // only the root node can have parent null.
                             parentNode = rootNode;
                         }
 
-                        node = new StatTreeNode(new DirectoryInfo(fon).Name);
+                        node = new StatTreeNode(new DirectoryInfo(folderPath).Name);
 
                         parentNode.Nodes.Add(node);
-                        propMapperDict.Add(fon, node);
+                        propMapperDict.Add(folderPath, node);
 
-                        node.Tag = diskFolderName.Substring(0, fon.Length);
+                        node.Tag = diskFolderName.Substring(0, folderPath.Length);
 
                         // Counts are set after the node is attached, so the increase propagates up
                         // through Parent.
@@ -231,12 +231,12 @@ namespace RalroVo.Statistics
                     }
                     else
                     {
-                        var foundNode = propMapperDict[fon];
+                        var foundNode = propMapperDict[folderPath];
                         parentNode = foundNode;
                     }
                 }
 
-                dsf++;
+                newFolderCount++;
             }
             else
             {

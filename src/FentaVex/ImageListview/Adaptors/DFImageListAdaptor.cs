@@ -98,7 +98,7 @@ namespace FentaVex.ImageListview.Adaptors
             // a semaphore slot, which limits how many big files are decoded at once.
             bool needslowdown = filesize > 5242880;
             Size originalImageSize = new Size(0, 0);
-            int jpegMetaPixel1 = 0;
+            int cachedLongerSide = 0;
 
             // The slot is released in the finally block under the same condition, so an early
             // return or an exception still gives it back.
@@ -109,11 +109,11 @@ namespace FentaVex.ImageListview.Adaptors
             {
                 int maxsize = Math.Max(size.Width, size.Height);
                 originalImageSize = dfThumbnailDB.GetImageSizeFromDb("filename", fn);
-                jpegMetaPixel1 = Math.Max(originalImageSize.Width, originalImageSize.Height);
+                cachedLongerSide = Math.Max(originalImageSize.Width, originalImageSize.Height);
                 // A database size of 0 means no cached entry. The cache is kept when its longer
                 // side already covers the request and the record is unmodified. Otherwise the
                 // entry is deleted and rebuilt.
-                if (jpegMetaPixel1 >= maxsize && jpegMetaPixel1 > 0 && !rec.tempObjs.isModified)
+                if (cachedLongerSide >= maxsize && cachedLongerSide > 0 && !rec.tempObjs.isModified)
                 {
                     return;
                 }
@@ -175,7 +175,7 @@ namespace FentaVex.ImageListview.Adaptors
             long filesize = e.Item.FileSize;
             bool needslowdown = filesize > 5242880;
             var rec = (e.Item.Tag as TFileRecord);
-            int jpegMetaPixel1 = 0;
+            int pixelCount = 0;
 
             // Removed photos are served only from the separate store and never from the file. If
             // no stored thumbnail exists, the item is marked as an error.
@@ -213,13 +213,11 @@ namespace FentaVex.ImageListview.Adaptors
                     // the file.
                     if (Math.Max(thumbnail.Width, thumbnail.Height) >= maxsize)
                     {
-                        FIBITMAP fiBitma1 = new FIBITMAP();
-                        FIBITMAP thumbnailFib = new FIBITMAP();
-                        fiBitma1 = FreeImage.CreateFromBitmap(thumbnail as Bitmap);
-                        thumbnailFib = FreeImage.MakeThumbnail(fiBitma1, Math.Max(e.ThumbSize.Width, e.ThumbSize.Height));
+                        FIBITMAP cachedDib = FreeImage.CreateFromBitmap(thumbnail as Bitmap);
+                        FIBITMAP thumbnailFib = FreeImage.MakeThumbnail(cachedDib, Math.Max(e.ThumbSize.Width, e.ThumbSize.Height));
                         e.Image = FreeImage.GetBitmap(thumbnailFib);
                         e.Error = false;
-                        FreeImage.Unload(fiBitma1);
+                        FreeImage.Unload(cachedDib);
                         FreeImage.Unload(thumbnailFib);
                         thumbnail.Dispose();
                         return;
@@ -250,11 +248,11 @@ namespace FentaVex.ImageListview.Adaptors
 
                 if (!dib.IsNull)
                 {
-                    jpegMetaPixel1 = e.Item.Dimensions.Width * e.Item.Dimensions.Height;
+                    pixelCount = e.Item.Dimensions.Width * e.Item.Dimensions.Height;
                     // JPEGs are cached when their pixel count reaches 8,000,000 (for example 4000
                     // x 2000), because scaled JPEG decoding is cheap for smaller images. Other
                     // formats are cached only when the file is over 5 MB.
-                    needDbSave = imageFormat == FREE_IMAGE_FORMAT.FIF_JPEG ? jpegMetaPixel1 >= 8000000 : needslowdown;
+                    needDbSave = imageFormat == FREE_IMAGE_FORMAT.FIF_JPEG ? pixelCount >= 8000000 : needslowdown;
                     thumbnailFib2 = FreeImage.MakeThumbnail(dib, maxsize);
                     tcacheThumbnnailDib = FreeImage.MakeThumbnail(dib, maxThumbnailSize);
                     FreeImage.Unload(dib);
@@ -301,7 +299,7 @@ namespace FentaVex.ImageListview.Adaptors
             Image thumbnail = null;
             long filesize = e.Item.FileSize;
             bool needslowdown = filesize > 5242880;
-            int jpegMetaPixel1 = 0;
+            int pixelCount = 0;
             string guid = e.Item.Guid.ToString();
             if (needslowdown)
                 trafficLight.WaitOne();
@@ -337,7 +335,7 @@ namespace FentaVex.ImageListview.Adaptors
 
                 if (!dib.IsNull)
                 {
-                    jpegMetaPixel1 = e.Item.Dimensions.Width * e.Item.Dimensions.Height;
+                    pixelCount = e.Item.Dimensions.Width * e.Item.Dimensions.Height;
                     thumbnailFib2 = FreeImage.MakeThumbnail(dib, maxsize);
                     tcacheThumbnnailDib = FreeImage.MakeThumbnail(dib, maxThumbnailSize);
                     FreeImage.Unload(dib);
