@@ -385,8 +385,8 @@ namespace RalroVo
         }
         #endregion
 
-        #region displayButton Click
-        private void displayButton_Click(object sender, EventArgs e)
+        #region displayToolStripMenuItem Click
+        private void displayToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
         private void display3ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -455,8 +455,8 @@ namespace RalroVo
         }
         #endregion
 
-        #region openToolStripMenuItem_Click_1
-        private void openToolStripMenuItem_Click_1(object sender, EventArgs e)
+        #region openToolStripMenuItem_Click
+        private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var node = StatTreeview.SelectedNode as RalroVo.Statistics.StatTreeNode;
             if (node == null)

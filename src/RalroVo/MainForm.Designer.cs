@@ -303,7 +303,7 @@ namespace RalroVo {
             // 
             this.search_openToolStripMenuItem.Name = "search_openToolStripMenuItem";
             resources.ApplyResources(this.search_openToolStripMenuItem, "search_openToolStripMenuItem");
-            this.search_openToolStripMenuItem.Click += new System.EventHandler(this.openToolStripMenuItem_Click);
+            this.search_openToolStripMenuItem.Click += new System.EventHandler(this.search_openToolStripMenuItem_Click);
             // 
             // search_saveToolStripMenuItem
             // 
@@ -374,7 +374,7 @@ namespace RalroVo {
             // 
             this.findInListToolStripMenuItem2.Name = "findInListToolStripMenuItem2";
             resources.ApplyResources(this.findInListToolStripMenuItem2, "findInListToolStripMenuItem2");
-            this.findInListToolStripMenuItem2.Click += new System.EventHandler(this.findInListToolStripMenuItem_Click);
+            this.findInListToolStripMenuItem2.Click += new System.EventHandler(this.findInListToolStripMenuItem2_Click);
             // 
             // statisticsToolStripMenuItem
             // 
@@ -600,7 +600,7 @@ namespace RalroVo {
             // 
             this.findInListToolStripMenuItem.Name = "findInListToolStripMenuItem";
             resources.ApplyResources(this.findInListToolStripMenuItem, "findInListToolStripMenuItem");
-            this.findInListToolStripMenuItem.Click += new System.EventHandler(this.findInListToolStripMenuItem_Click_1);
+            this.findInListToolStripMenuItem.Click += new System.EventHandler(this.findInListToolStripMenuItem_Click);
             // 
             // synchronizeListToolStripMenuItem
             // 
@@ -676,7 +676,7 @@ namespace RalroVo {
             // 
             this.contactToolStripMenuItem.Name = "contactToolStripMenuItem";
             resources.ApplyResources(this.contactToolStripMenuItem, "contactToolStripMenuItem");
-            this.contactToolStripMenuItem.Click += new System.EventHandler(this.contactToolStripMenuItem_Click_1);
+            this.contactToolStripMenuItem.Click += new System.EventHandler(this.contactToolStripMenuItem_Click);
             // 
             // toolStripSeparator5
             // 
@@ -704,7 +704,7 @@ namespace RalroVo {
             // 
             this.displayToolStripMenuItem.Name = "displayToolStripMenuItem";
             resources.ApplyResources(this.displayToolStripMenuItem, "displayToolStripMenuItem");
-            this.displayToolStripMenuItem.Click += new System.EventHandler(this.displayButton_Click);
+            this.displayToolStripMenuItem.Click += new System.EventHandler(this.displayToolStripMenuItem_Click);
             // 
             // traceToolStripMenuItem
             // 
@@ -1120,7 +1120,7 @@ namespace RalroVo {
             // 
             this.openToolStripMenuItem.Name = "openToolStripMenuItem";
             resources.ApplyResources(this.openToolStripMenuItem, "openToolStripMenuItem");
-            this.openToolStripMenuItem.Click += new System.EventHandler(this.openToolStripMenuItem_Click_1);
+            this.openToolStripMenuItem.Click += new System.EventHandler(this.openToolStripMenuItem_Click);
             // 
             // toolStripSeparator4
             // 
@@ -1258,7 +1258,7 @@ namespace RalroVo {
             this.FindQuickActionLabel.Cursor = System.Windows.Forms.Cursors.Hand;
             resources.ApplyResources(this.FindQuickActionLabel, "FindQuickActionLabel");
             this.FindQuickActionLabel.Name = "FindQuickActionLabel";
-            this.FindQuickActionLabel.Click += new System.EventHandler(this.label6_Click);
+            this.FindQuickActionLabel.Click += new System.EventHandler(this.FindQuickActionLabel_Click);
             // 
             // label6
             // 

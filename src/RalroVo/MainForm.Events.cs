@@ -85,7 +85,7 @@ namespace RalroVo
             }
         }
 
-        private void label6_Click(object sender, EventArgs e)
+        private void FindQuickActionLabel_Click(object sender, EventArgs e)
         {
             Control control = (Control)sender;
             // Anchors the menu at the control's bottom-left corner, converted to screen
@@ -103,7 +103,7 @@ namespace RalroVo
             findSettingContextMenuStrip.Show(point);
         }
 
-        private void findInListToolStripMenuItem_Click(object sender, EventArgs e)
+        private void findInListToolStripMenuItem2_Click(object sender, EventArgs e)
         {
             // Each of the two find menu items flips only its own check mark, yet both drive the
             // same panel, so their checks can disagree.
@@ -112,7 +112,7 @@ namespace RalroVo
             FinderPanel.Visible = this.findInListToolStripMenuItem2.Checked ;
         }
 
-        private void findInListToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void findInListToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.findInListToolStripMenuItem.Checked = !this.findInListToolStripMenuItem.Checked;
 

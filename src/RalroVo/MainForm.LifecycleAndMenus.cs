@@ -1019,7 +1019,7 @@ namespace RalroVo
             System.Diagnostics.Process.Start(String.Format(AppObject.isC ? @"{0}?source=App" : @"{0}?source=app", AppObject.RgnRec.DecryptStr(AppObject.RgnRec.bsAddr), AppObject.RgnRec.kx));
         }
 
-        private void contactToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void contactToolStripMenuItem_Click(object sender, EventArgs e)
         {
             AppObject.ContactUs();
 

@@ -492,7 +492,7 @@ namespace RalroVo
             SaveSearch();
         }
 
-        void openToolStripMenuItem_Click(object sender, EventArgs e)
+        void search_openToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (AppObject.CurrentAppDatabases.DuplicateDB != null)
             {

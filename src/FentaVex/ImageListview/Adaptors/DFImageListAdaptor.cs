@@ -169,7 +169,7 @@ namespace FentaVex.ImageListview.Adaptors
             }
         }
 
-        public void imageListView1_GetThumbnail(object sender, GetUnknownThumbnailEventArgs e)
+        public void imageListView_GetThumbnail(object sender, GetUnknownThumbnailEventArgs e)
         {
             Image thumbnail = null;
             long filesize = e.Item.FileSize;
@@ -389,7 +389,7 @@ namespace FentaVex.ImageListview.Adaptors
             ImageListViewItem item = (ImageListViewItem)key;
             GetUnknownThumbnailEventArgs e = new GetUnknownThumbnailEventArgs(item, size);
             // The view's request is served synchronously through the same handler as the event.
-            imageListView1_GetThumbnail(null, e);
+            imageListView_GetThumbnail(null, e);
             return e.Image;
         }
 
