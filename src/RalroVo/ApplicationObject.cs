@@ -146,8 +146,7 @@ namespace RalroVo
         }
 
         /// <summary>
-        /// The maker's pages sit behind hidden addresses, which are not decoded here: the job ends
-        /// at the decode.
+        /// Opens one of the maker's pages: its hidden address, decrypted, followed by the query.
         /// </summary>
         private void OpenHiddenAddress(string hiddenAddress, string query)
         {

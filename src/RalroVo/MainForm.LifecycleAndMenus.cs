@@ -155,7 +155,7 @@ namespace RalroVo
                     string error = "";
                     error = AppObject.RgnRec.DecryptStrList(new string[] { AppObject.RgnRec.ntAddr1, AppObject.RgnRec.ntAddr2, AppObject.RgnRec.ntAddr3, AppObject.RgnRec.ntAddr4, AppObject.RgnRec.ntAddr5 });
                     error = Regex.Replace(error, @"\\n", Environment.NewLine);
-                    MessageBox.Show(this, error, "RalroVo", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(this, error, ApplicationObject.AppName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     registerToolStripMenuItem.Text = "Activate";
                     regForm.isActivate = true;
                     regForm.ShowDialog(this);
