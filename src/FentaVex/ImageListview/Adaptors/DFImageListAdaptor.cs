@@ -214,7 +214,7 @@ namespace FentaVex.ImageListview.Adaptors
                     if (Math.Max(thumbnail.Width, thumbnail.Height) >= maxsize)
                     {
                         FIBITMAP cachedDib = FreeImage.CreateFromBitmap(thumbnail as Bitmap);
-                        FIBITMAP thumbnailFib = FreeImage.MakeThumbnail(cachedDib, Math.Max(e.ThumbSize.Width, e.ThumbSize.Height));
+                        FIBITMAP thumbnailFib = FreeImage.MakeThumbnail(cachedDib, maxsize);
                         e.Image = FreeImage.GetBitmap(thumbnailFib);
                         e.Error = false;
                         FreeImage.Unload(cachedDib);
